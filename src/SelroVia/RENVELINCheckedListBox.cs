@@ -12,7 +12,7 @@ namespace SelroVia
         /// indexMap[i] is the bit number shown by list item i. It has room for 16 items, so only
         /// bits 0 to 15 can appear.
         /// </summary>
-        ControlList _control = null;
+        ControlList _control;
         Common _common = null;
 
         int[] indexMap = new int[16];

@@ -9,7 +9,7 @@ namespace SelroVia
 {
 	public partial class RENVELINTabControl : UserControl
 	{
-        ControlList _control = null;
+        ControlList _control;
         Common _common = null;
         Button buttonNext;
         Button buttonPrev;

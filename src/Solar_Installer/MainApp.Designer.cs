@@ -8,7 +8,7 @@ using System.IO;
 
 using Norsarix.DeviceAccess;
 
-using Solar_Installer.SelroVia;
+using SelroVia;
 using Solar_Installer.CustomControls;
 
 namespace Solar_Installer
@@ -1098,7 +1098,6 @@ namespace Solar_Installer
         public void RefreshAllPages()
         {
             int page = lastPageID;
-            panelMain.Visible = false;
             for (int i = 0; i < _common._config.NumPages; i++)
             {
                 if (_common._config.PageList[i].ExpertMode.Contains("R"))
@@ -1142,7 +1141,7 @@ namespace Solar_Installer
                         ((RENVELINTextEdit)myPanels[ID].Controls[i]).RefreshControl(mode);
                         break;
                     case "RENVELINTimeControl":
-                        ((RENVELINTimeControl)(myPanels[lastPageID].Controls[i])).RefreshControl(mode);
+                        ((RENVELINTimeControl)(myPanels[ID].Controls[i])).RefreshControl(mode);
                         break;
                     case "RENVELINCheckBox":
                         ((RENVELINCheckBox)myPanels[ID].Controls[i]).RefreshControl(mode);
@@ -1559,6 +1558,7 @@ namespace Solar_Installer
             this.Controls.Add(this.treeViewMain);
             this.Controls.Add(this.panel1);
             this.Controls.Add(this.panelMain);
+            this.ContextMenuStrip = this.contextMenuStrip1;
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.KeyPreview = true;
@@ -1843,7 +1843,7 @@ namespace Solar_Installer
             if (_common.UnlockFactoryAccess((char)12) == false)
                 return false;
 
-            string FinalString = _common._monitor.SendReceiveFrame((char)12, (char)0x00, (char)0x03, "RS", dataToSend);
+            ReturnType FinalString = _common._monitor.SendReceiveFrame((char)12, (char)0x00, (char)0x03, "RS", dataToSend);
             
 
             _common.LockFactoryAccess((char)12);
@@ -1852,6 +1852,8 @@ namespace Solar_Installer
 
         public void MainApp_Resize(object sender, EventArgs e)
         {
+            // Mono's auto-scaling resizes the form inside InitializeComponent, before _common exists.
+            if (_common == null) return;
             float fractionMain = (float)defaultPanelMain.Size.Height / (float)(defaultPanelMain.Size.Height+defaultPanel1.Size.Height);
             float OtherSizes = this.Height-(defaultMainApp.Size.Height- defaultPanel1.Size.Height-defaultPanelMain.Size.Height);
 

@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using System.Management;
 using Norsarix.DeviceAccess;
 using System.Security.Cryptography;
-using Solar_Installer.DataLogging;
 using SelroVia;
 
 namespace TortaRia

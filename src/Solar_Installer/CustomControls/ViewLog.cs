@@ -6,7 +6,6 @@ using System.Text;
 using System.Threading;
 using System.Globalization;
 using System.IO;
-using Norsarix.SMX_Solar_Installer;
 using Solar_Installer.Properties;
 using Norsarix.DeviceAccess;
 

@@ -15,7 +15,7 @@ namespace Solar_Installer.CustomControls
 		private const int PRODUCT_ID_SOLAR_ETH = 172;
 		private const int PRODUCT_ID_SOLAR_WIFI2 = 173;
 
-		private TortaRia.ControlList _control = null;
+		private TortaRia.ControlList _control;
 		private Common _common;
 		private System.Windows.Forms.TextBox Text_SSID;
 		private System.Windows.Forms.Label label_SSID;
