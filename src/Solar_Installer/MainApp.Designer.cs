@@ -1201,7 +1201,7 @@ namespace Solar_Installer
 
         private void aboutToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            Form.ActiveForm.Activate();
+            Activate();
             if (aboutD == null || aboutD.IsDisposed)
             {
                 aboutD = new AboutBox1(_common);
