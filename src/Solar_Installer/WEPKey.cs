@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Solar_Installer.CustomControls.WiFi2;
+using static Solar_Installer.CustomControls.WiFi2;
 
 namespace Solar_Installer
 {
