@@ -198,6 +198,7 @@ namespace Solar_Installer.CustomControls
 					catch {}
 				}
 			}
+			this.userChange = false;
 			CheckedChanged();
             this.userChange = true;
 		}
@@ -709,6 +710,7 @@ namespace Solar_Installer.CustomControls
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.ContextMenuStrip = this.contextMenuStrip1;
 			this.Controls.Add(this.labelFaultDetectionEnabled);
 			this.Controls.Add(this.comboBox1);
 			this.Controls.Add(this.labelGenerateWithFault);
