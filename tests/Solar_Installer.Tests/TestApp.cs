@@ -32,6 +32,13 @@ namespace Solar_Installer.Tests
             ui.IsBackground = true;
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
+            // Dispose the window on its own thread before the test domain unloads; left to the
+            // finalizers, Mono's X11 clean-up of its status bar can crash the runner.
+            AppDomain.CurrentDomain.DomainUnload += delegate
+            {
+                if (App != null)
+                    Ui(() => App.Dispose());
+            };
         }
 
         public static void Ui(Action action)

@@ -181,12 +181,18 @@ namespace Solar_Installer.CustomControls
             }
         }
 
+        public void ReadVar()
+        {
+            ReadVar(_common, _control, textBox1);
+        }
+
         /// <summary>
+        /// Shared with RENVELINTextEdit, the normal-size sibling.
         /// For "Custom", VarType chooses how to read. NM is read as type "IP". A PM value of 0
         /// shows as "Disabled". A Be value of 32767 shows as "----". Other types pass "Custom" on
         /// as the variable name.
         /// </summary>
-        public void ReadVar()
+        internal static void ReadVar(Common _common, ControlList _control, TextBox textBox1)
         {
             if (_control.Var == "Custom")
             {
@@ -238,12 +244,17 @@ namespace Solar_Installer.CustomControls
             textBox1.Left -= offset;
         }
 
+        public void WriteVar()
+        {
+            WriteVar(_common, _control, textBox1, button1);
+        }
+
         /// <summary>
         /// The box goes back to clean only when the write reports success. On failure it stays red
         /// and W stays visible for another try. Custom types other than SN, NM and PM write
         /// nothing.
         /// </summary>
-        public void WriteVar()
+        internal static void WriteVar(Common _common, ControlList _control, TextBox textBox1, Button button1)
         {
             if (_control.Var == "Custom")
             {

@@ -318,7 +318,7 @@ namespace Solar_Installer.CustomControls
         /// negative hour also makes the minutes negative, for example "-3:30" gives -210 and "5:45"
         /// gives 345. On failure, m keeps the value the caller passed.
         /// </summary>
-        private bool mhtom(string mh, ref int m)
+        internal static bool mhtom(string mh, ref int m)
         {
             int mhour=0;
             int minute=0;
