@@ -52,6 +52,7 @@ namespace SelroVia
             // tabControl1
             // 
             this.tabControl1.Controls.Add(this.tabPage1);
+            this.tabControl1.ContextMenuStrip = this.contextMenuStrip1;
             this.tabControl1.ItemSize = new System.Drawing.Size(0, 15);
             this.tabControl1.Location = new System.Drawing.Point(0, 0);
             this.tabControl1.Name = "tabControl1";

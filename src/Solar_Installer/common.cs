@@ -362,7 +362,7 @@ namespace Solar_Installer
                         break;
 
                     case "div100":
-                        if (!_monitor.WriteVariable(Var, null, BaseProtocol.it4h((int)(double.Parse(Text) * 100)), VarAddr))
+                        if (!_monitor.WriteVariable(Var, null, BaseProtocol.it4h((int)Math.Round(double.Parse(Text) * 100, MidpointRounding.AwayFromZero)), VarAddr))
                         {
                             ShowStatusMessage("WriteFail", 00, ShowStatus);
                             return false;
@@ -394,7 +394,7 @@ namespace Solar_Installer
                         break;
 
                     case "ULIdiv100":
-                        if (!_monitor.WriteVariable(Var, null, BaseProtocol.ulit8h((uint)(double.Parse(Text) * 100)), VarAddr))
+                        if (!_monitor.WriteVariable(Var, null, BaseProtocol.ulit8h((uint)Math.Round(double.Parse(Text) * 100, MidpointRounding.AwayFromZero)), VarAddr))
                         {
                             ShowStatusMessage("WriteFail", 00, ShowStatus);
                             return false;

@@ -252,8 +252,8 @@ namespace Solar_Installer.CustomControls
                 {
                     Settings.Default.NetPort = Settings.Default.MonitorPort;
                     // A "udp:" entry takes the last item of the list, replacing whatever was
-                    // there; with an empty list this index is -1.
-                    if ((string)comboBoxPort1.Items[comboBoxPort1.Items.Count - 1] != Settings.Default.MonitorPort)
+                    // there; an empty list is left empty.
+                    if (comboBoxPort1.Items.Count > 0 && (string)comboBoxPort1.Items[comboBoxPort1.Items.Count - 1] != Settings.Default.MonitorPort)
                     {
                         comboBoxPort1.Items[comboBoxPort1.Items.Count - 1] = Settings.Default.MonitorPort;
                     }
