@@ -350,7 +350,7 @@ namespace Solar_Installer.CustomControls
 
             try
             {
-                using (sr = new StreamReader(FlashFileName))
+                using (sr = new StreamReader(FlashFileName, Encoding.Unicode, false))
                 {
                     flashText = sr.ReadToEnd();
                 }
@@ -410,8 +410,8 @@ namespace Solar_Installer.CustomControls
                 Application.DoEvents();
                 string FlashFileName = saveFileDialog1.FileName;
                 // Saving uses UTF-16 so that every character code in the frame data is written
-                // out. A StreamReader recognizes the resulting byte-order mark when the file is
-                // loaded again.
+                // out. ReadFlashFile reads it back as UTF-16 rather than guessing from the byte-order
+                // mark, which data starting with a NUL would make look like UTF-32.
                 File.WriteAllText(FlashFileName, ReadData, Encoding.Unicode);
                 AppendPermanentFlashMessage(FlashFileName + " saved\r");
             }

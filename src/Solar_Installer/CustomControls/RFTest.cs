@@ -497,7 +497,7 @@ namespace Solar_Installer.CustomControls
                 if ((returnValue == null) || (returnValue.Data == null))
                 {
                     // Reached when Data is null as well as when returnValue is null.
-                    if (returnValue.ReturnCode == 7)
+                    if ((returnValue != null) && (returnValue.ReturnCode == 7))
                     {
                         resultCode = "WIFI_TIMEOUT";
                     }
@@ -525,7 +525,7 @@ namespace Solar_Installer.CustomControls
 
             resStruct res;
             // readData keeps the reply with "rt" removed, or null after a timeout.
-            res.readData = returnValue.Data;
+            res.readData = (returnValue == null) ? null : returnValue.Data;
             res.resultCode = resultCode;
 
             return res;
