@@ -436,7 +436,7 @@ namespace Solar_Installer.CustomControls
 					_common.ShowStatusMessage("WriteFail", 100);
 					return;
 			}
-			if (!WriteSettings(str))
+			if (!WriteSettings(_common, str))
 			{
 				_common.ShowStatusMessage("WriteFail", 100);
 				return;
@@ -463,9 +463,9 @@ namespace Solar_Installer.CustomControls
 
 		/// <summary>
 		/// Factory access is locked again whether or not the frame got a reply. A null reply or
-		/// null data counts as failure.
+		/// null data counts as failure. Shared with WiFi2.
 		/// </summary>
-		private bool WriteSettings(string str)
+		internal static bool WriteSettings(Common _common, string str)
 		{
 			if (!_common.UnlockFactoryAccess('\u000C'))
 			{

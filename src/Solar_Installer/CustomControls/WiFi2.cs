@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Norsarix.DeviceAccess;
 
 namespace Solar_Installer.CustomControls
 {
@@ -185,26 +184,12 @@ namespace Solar_Installer.CustomControls
 			{
 				str += settings.Phrase;
 			}
-			if (!WriteSettings(str) || !_common._mainapp.ResetNetworkMicro())
+			if (!WiFi.WriteSettings(_common, str) || !_common._mainapp.ResetNetworkMicro())
 			{
 				_common.ShowStatusMessage("WriteFail", 100);
 				return;
 			}
 			_common.ShowStatusMessage("WriteSuccess", 100);
-		}
-
-		/// <summary>
-		/// As WiFi.cs: the write goes through the factory unlock on 0x0C and locks again after.
-		/// </summary>
-		private bool WriteSettings(string str)
-		{
-			if (!_common.UnlockFactoryAccess('\u000C'))
-			{
-				return false;
-			}
-			ReturnType rt = _common._monitor.SendReceiveFrame('\u000C', (char)(0), '\u0003', "NN", str);
-			_common.LockFactoryAccess('\u000C');
-			return rt != null && rt.Data != null;
 		}
 
 		private void InitializeComponent()
