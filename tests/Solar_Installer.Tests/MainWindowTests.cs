@@ -73,7 +73,7 @@ namespace Solar_Installer.Tests
         }
 
         [Fact]
-        public void SwitchingLanguageReloadsTheTree()
+        public void SwitchingLanguageReloadsTheTreeAndIsKept()
         {
             TestApp.Start();
             TestApp.Ui(() =>
@@ -84,6 +84,10 @@ namespace Solar_Installer.Tests
                     languages.DropDownItems.Cast<ToolStripItem>().Single(i => (string)i.Tag == "DE").PerformClick();
                     Assert.Equal("Startseite", TopPages()[0]);
                     Assert.Equal("Deutsch", languages.Text);
+                    string port = Settings.Default.MonitorPort;
+                    Settings.Default.Reload();   // as the next start reads them
+                    Assert.Equal("DE", Settings.Default.CurrentLanguage);
+                    Assert.Equal(port, Settings.Default.MonitorPort);
                 }
                 finally
                 {
