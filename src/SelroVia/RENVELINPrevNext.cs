@@ -72,7 +72,7 @@ namespace SelroVia
 
             if (c == null)
             {
-                _common._mainapp.ShowPage(int.Parse(pageID));
+                _common._mainapp.SelectPage(pageID);
                 return;
             }
 

@@ -405,6 +405,24 @@ namespace Solar_Installer
             ShowPageTitles();
         }
 
+        /// <summary>
+        /// Selects the page's node in the tree, which shows, titles and reads it (treeViewMain_AfterSelect).
+        /// </summary>
+        public void SelectPage(string pageID)
+        {
+            SelectPage(treeViewMain.Nodes, pageID);
+        }
+
+        private void SelectPage(TreeNodeCollection nodes, string pageID)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                if (node.Tag.ToString() == pageID)
+                    treeViewMain.SelectedNode = node;
+                SelectPage(node.Nodes, pageID);
+            }
+        }
+
         public void ShowPage(int ID)
         {
             TortaRia.PageEntry pe = _common._config.PageEntry[ID];
@@ -935,6 +953,7 @@ namespace Solar_Installer
                     {
                         Title = _common._config.PageList[i].Title;
                         Title1 = "";
+                        Title2 = "";
                     }
 
                     if (_common._config.PageList[i].PageID == id.ToString())

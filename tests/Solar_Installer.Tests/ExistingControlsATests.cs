@@ -124,8 +124,10 @@ namespace Solar_Installer.Tests
 
                 port.Items.Clear();     // as on a machine without serial ports
                 port.Text = typed;
+                original.FrontPanelFound = true;
                 Raise(port, "OnLeave", EventArgs.Empty);
                 Assert.Equal(typed, TestApp.Common._monitor.port.PortName);
+                Assert.True(TestApp.Common._monitor.FrontPanelFound);
                 Assert.Equal("66", TestApp.Common.ReadVariable("zs", "I", '\x0D'));
 
                 port.Text = standIn;

@@ -56,7 +56,7 @@ namespace Solar_Installer.Tests
         }
 
         [Fact]
-        public void SelectingAPageBuildsItsControlsFilledFromTheDevice()
+        public void SelectingAPageTitlesTheWindowAndBuildsItsControlsFilledFromTheDevice()
         {
             TestApp.Start();
             TestApp.Device.Set(1, "VP", "", "0FA0");
@@ -69,6 +69,10 @@ namespace Solar_Installer.Tests
                 Assert.True(page.Visible);
                 Assert.Equal(14, page.Controls.OfType<SelroVia.RENVELINTextEdit>().Count());
                 Assert.Contains(page.Controls.OfType<SelroVia.RENVELINTextEdit>().SelectMany(c => c.Controls.OfType<TextBox>()), t => t.Text == "400.0");
+                Assert.EndsWith(" - Home - Measurements", TestApp.App.Text);
+
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Setup Wizard");   // after WiFi2, a third-level page
+                Assert.EndsWith(" - Setup Wizard", TestApp.App.Text);
             });
         }
 

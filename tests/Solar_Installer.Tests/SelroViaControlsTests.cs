@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using SelroVia;
 using TortaRia;
@@ -62,16 +63,24 @@ namespace Solar_Installer.Tests
 
         /// <summary>
         /// Custom DE goes through Common's energy total helpers (hundredths); a text that is not a
-        /// number is left unsaved instead of throwing.
+        /// number is left unsaved instead of throwing. CC and X1 read as their writers take them.
         /// </summary>
         [Fact]
-        public void TextEditCustomEnergyTotalUsesCommonHelpers()
+        public void TextEditCustomRowsUseCommonHelpers()
         {
             TestApp.Start();
             TestApp.Device.Set(13, "DE", "", "000004D2");
+            TestApp.Device.Set(13, "CC", "", "003D");
+            TestApp.Device.Set(13, "X1", "", "4142");
             RENVELINTextEdit te = Build(p => new RENVELINTextEdit(TestApp.Common, p, Row("RENVELINTextEdit", "Custom", "DE")));
+            RENVELINTextEdit cc = Build(p => new RENVELINTextEdit(TestApp.Common, p, Row("RENVELINTextEdit", "Custom", "CC")));
+            RENVELINTextEdit x1 = Build(p => new RENVELINTextEdit(TestApp.Common, p, Row("RENVELINTextEdit", "Custom", "X1")));
             TestApp.Ui(() =>
             {
+                cc.RefreshControl("ignorecheckbox");
+                Assert.Equal("61", Part<TextBox>(cc, "textBox1").Text);
+                x1.RefreshControl("ignorecheckbox");
+                Assert.Equal("4142", Part<TextBox>(x1, "textBox1").Text);
                 te.RefreshControl("ignorecheckbox");
                 Assert.Equal("12.34", Part<TextBox>(te, "textBox1").Text);
                 Part<TextBox>(te, "textBox1").Text = "abc";
@@ -189,7 +198,7 @@ namespace Solar_Installer.Tests
         }
 
         [Fact]
-        public void PrevNextStepsTheTabControlWithinRangeAndShowsPagesOnAPage()
+        public void PrevNextStepsTheTabControlWithinRangeAndSelectsPagesOnAPage()
         {
             TabPage first = null;
             Build(p =>
@@ -201,6 +210,7 @@ namespace Solar_Installer.Tests
             });
             RENVELINPrevNext onTab = TestApp.Ui(() => new RENVELINPrevNext(TestApp.Common, first, new ControlList()));
             RENVELINPrevNext onPage = Build(p => new RENVELINPrevNext(TestApp.Common, p, new ControlList { String1 = "3", String2 = "5" }));
+            TestApp.Device.Set(13, "HS", "", "0087");
             TestApp.Ui(() =>
             {
                 TabControl tc = (TabControl)first.Parent;
@@ -209,8 +219,15 @@ namespace Solar_Installer.Tests
                 Part<Button>(onTab, "buttonNext").PerformClick();
                 Assert.Equal(1, tc.SelectedIndex);
 
+                TreeView tree = (TreeView)TestApp.App.Controls.Find("treeViewMain", true)[0];
+                tree.SelectedNode = tree.Nodes[0];
+                TestApp.Common._monitor.FrontPanelFound = true;
                 Part<Button>(onPage, "buttonNext").PerformClick();
                 Assert.True(TestApp.App.myPanels[5].Visible);
+                Assert.Equal("5", tree.SelectedNode.Tag);
+                Assert.EndsWith(" - Time and Clock", TestApp.App.Text);
+                RENVELINTimeControl hotWater = TestApp.App.myPanels[5].Controls.OfType<RENVELINTimeControl>().First();
+                Assert.Equal("2:15", Part<TextBox>(hotWater, "textBox1").Text);
             });
         }
 

@@ -258,10 +258,12 @@ namespace Solar_Installer.CustomControls
                         comboBoxPort1.Items[comboBoxPort1.Items.Count - 1] = Settings.Default.MonitorPort;
                     }
                 }
+                bool found = _common._monitor.FrontPanelFound;
                 _common._monitor.port.Close();
                 // The old port is closed before a new monitor is built at 19200 baud, 8 data bits,
-                // no parity, one stop bit.
+                // no parity, one stop bit; it keeps whether the inverter was found.
                 _common._monitor = new Norsarix.DeviceAccess.Tester3x(new Norsarix.DeviceAccess.CommPort(Settings.Default.MonitorPort, 19200, Parity.None, 8, StopBits.One), _common._mainapp);
+                _common._monitor.FrontPanelFound = found;
             }
 
             Settings.Default.Save();
