@@ -10,7 +10,8 @@ namespace SelroVia
 {
     /// <summary>
     /// A group box captioned String1. It is handed out to MainApp, which puts the controls up to
-    /// [End GroupBox] into it.
+    /// [End GroupBox] into it; it grows to hold them where the font scales them wider than the
+    /// width the config gives.
     /// </summary>
     public class RENVELINGroupBox : UserControl
     {
@@ -63,6 +64,11 @@ namespace SelroVia
             this.Width = _control.Width;
             this.Height = _control.Height;
             groupBox1.Text = _control.String1;
+        }
+
+        private void groupBox1_ControlAdded(object sender, ControlEventArgs e)
+        {
+            this.Width = Math.Max(this.Width, e.Control.Right + e.Control.Left);
         }
 
         /// <summary>
@@ -155,6 +161,7 @@ namespace SelroVia
             this.groupBox1.TabIndex = 0;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "groupBox1";
+            this.groupBox1.ControlAdded += new System.Windows.Forms.ControlEventHandler(this.groupBox1_ControlAdded);
             // 
             // RENVELINGroupBox
             // 

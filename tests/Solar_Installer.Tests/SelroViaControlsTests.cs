@@ -176,7 +176,7 @@ namespace Solar_Installer.Tests
         }
 
         [Fact]
-        public void GroupBoxPassesTheRefreshModeToItsControls()
+        public void GroupBoxHoldsItsControlsAndPassesTheRefreshModeToThem()
         {
             RENVELINTextEdit te = null;
             RENVELINGroupBox group = Build(p =>
@@ -189,6 +189,7 @@ namespace Solar_Installer.Tests
             TestApp.Device.Set(13, "G1", "", "002A");
             TestApp.Ui(() =>
             {
+                Assert.True(group.Width >= te.Right);   // holds its row where the font scales it wider
                 group.RefreshControl("");
                 Assert.NotEqual("42", Part<TextBox>(te, "textBox1").Text);
                 group.RefreshControl("check");

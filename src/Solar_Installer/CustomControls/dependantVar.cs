@@ -135,13 +135,13 @@ namespace Solar_Installer.CustomControls
             // 
             this.label1.Location = new Point(3, 4);
             this.label1.Name = "label1";
-            this.label1.Size = new Size(177, 13);
+            this.label1.Size = new Size(145, 13);
             this.label1.TabIndex = 0;
             // 
             // textBox1
             // 
             this.textBox1.ForeColor = Color.DarkGreen;
-            this.textBox1.Location = new Point(183, 1);
+            this.textBox1.Location = new Point(150, 1);
             this.textBox1.Name = "textBox1";
             this.textBox1.Size = new Size(100, 20);
             this.textBox1.TabIndex = 1;
@@ -150,7 +150,7 @@ namespace Solar_Installer.CustomControls
             // label3
             // 
             this.label3.AutoSize = true;
-            this.label3.Location = new Point(286, 4);
+            this.label3.Location = new Point(253, 4);
             this.label3.Name = "label3";
             this.label3.Size = new Size(0, 13);
             this.label3.TabIndex = 2;
@@ -158,7 +158,7 @@ namespace Solar_Installer.CustomControls
             // button1
             // 
             this.button1.FlatStyle = FlatStyle.Popup;
-            this.button1.Location = new Point(297, 0);
+            this.button1.Location = new Point(280, 0);
             this.button1.Name = "button1";
             this.button1.Size = new Size(26, 21);
             this.button1.TabIndex = 3;
@@ -168,7 +168,7 @@ namespace Solar_Installer.CustomControls
             // 
             // checkBox1
             // 
-            this.checkBox1.Location = new Point(323, 4);
+            this.checkBox1.Location = new Point(308, 4);
             this.checkBox1.Name = "checkBox1";
             this.checkBox1.Size = new Size(15, 14);
             this.checkBox1.TabIndex = 4;
@@ -184,7 +184,7 @@ namespace Solar_Installer.CustomControls
             this.Controls.Add(this.label3);
             this.Controls.Add(this.checkBox1);
             this.Name = "dependantVar";
-            this.Size = new Size(340, 22);
+            this.Size = new Size(326, 22);
             this.ResumeLayout(false);
         }
     }
