@@ -61,6 +61,8 @@ namespace Solar_Installer.Tests
             TestApp.Device.Set(13, "zm", "", "0001");
             TestApp.Ui(() =>
             {
+                // Only this page's monitor answers F5: those of pages that earlier tests rebuilt stay subscribed.
+                typeof(MainApp).GetField("ScanningStartStop", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                 TestApp.App.ShowPage(63);
                 Panel page = TestApp.App.myPanels[63];
                 MonitorMain monitor = new MonitorMain(TestApp.Common, page, Line("MonitorMain", "", "", 13));
