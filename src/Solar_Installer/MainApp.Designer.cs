@@ -455,6 +455,11 @@ namespace Solar_Installer
                 return;
             }
 
+            if (myPanels[ID] != null)
+            {
+                treeViewMain.Focus();   // Mono leaves no control focused, and F5 unheard, when the focused one is disposed
+                myPanels[ID].Dispose();
+            }
             myPanels[ID] = new Panel();
             myPanels[ID].Tag = _common.CurrentLanguage;
             myPanels[ID].Left = 0;

@@ -33,7 +33,7 @@ namespace Solar_Installer.Tests
             return panel;
         }
 
-        static T Find<T>(Control control, string name) where T : Control
+        internal static T Find<T>(Control control, string name) where T : Control
         {
             return (T)control.Controls.Find(name, true)[0];
         }
@@ -49,7 +49,7 @@ namespace Solar_Installer.Tests
                 Application.DoEvents();
         }
 
-        static void Raise(Control control, string onEvent, EventArgs e)
+        internal static void Raise(Control control, string onEvent, EventArgs e)
         {
             typeof(Control).GetMethod(onEvent, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
         }
@@ -61,7 +61,7 @@ namespace Solar_Installer.Tests
             TestApp.Device.Set(13, "zm", "", "0001");
             TestApp.Ui(() =>
             {
-                // Only this page's monitor answers F5: those of pages that earlier tests rebuilt stay subscribed.
+                // Only this page's monitor answers F5, not also the one on the Home page that stays built beside it.
                 typeof(MainApp).GetField("ScanningStartStop", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                 TestApp.App.ShowPage(63);
                 Panel page = TestApp.App.myPanels[63];

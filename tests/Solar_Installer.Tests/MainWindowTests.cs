@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Solar_Installer.CustomControls;
 using Solar_Installer.Properties;
 using TortaRia;
 using Xunit;
@@ -83,11 +84,24 @@ namespace Solar_Installer.Tests
             TestApp.Ui(() =>
             {
                 ToolStripDropDownButton languages = Field<ToolStripDropDownButton>("toolStripDropDownButton1");
+                TestApp.App.ShowPage(0);
+                Button replaced = ExistingControlsATests.Find<Button>(TestApp.App.myPanels[0].Controls.OfType<MonitorMain>().Single(), "buttonStartScanning");
+                ExistingControlsATests.Find<CheckBox>(TestApp.App.myPanels[0], "checkBox1").Focus();   // a read box ticked on the page replaced
                 try
                 {
                     languages.DropDownItems.Cast<ToolStripItem>().Single(i => (string)i.Tag == "DE").PerformClick();
                     Assert.Equal("Startseite", TopPages()[0]);
                     Assert.Equal("Deutsch", languages.Text);
+
+                    // F5 reaches the window and scans with the new Home page's monitor, not with the one of the page it replaced.
+                    Assert.True(TestApp.App.ContainsFocus);
+                    TestApp.App.ShowPage(0);
+                    MonitorMain monitor = TestApp.App.myPanels[0].Controls.OfType<MonitorMain>().Single();
+                    ExistingControlsATests.Raise(TestApp.App, "OnKeyDown", new KeyEventArgs(Keys.F5));
+                    Assert.Equal("Stop Scanning", ExistingControlsATests.Find<Button>(monitor, "buttonStartScanning").Text);
+                    Assert.Equal("Start Scanning", replaced.Text);
+                    ExistingControlsATests.Raise(TestApp.App, "OnKeyDown", new KeyEventArgs(Keys.F5));
+                    Assert.Equal("Start Scanning", ExistingControlsATests.Find<Button>(monitor, "buttonStartScanning").Text);
                     string port = Settings.Default.MonitorPort;
                     Settings.Default.Reload();   // as the next start reads them
                     Assert.Equal("DE", Settings.Default.CurrentLanguage);

@@ -284,6 +284,7 @@ namespace Solar_Installer.CustomControls
 
 		protected override void Dispose( bool disposing )
 		{
+			MainApp.ScanningStartStop -= new MainApp.ScanningStartStopHandler(MainApp_ScanningStartStop);
 			if (disposing && components != null)
 			{
 				components.Dispose();
