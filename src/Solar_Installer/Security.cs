@@ -64,7 +64,12 @@ namespace Solar_Installer
                     break;
 
                 case "Expert":
-                    hash = "vA4bkv/KzPlw9WwZrZvW3Y7Fhon2AkDGALPxRoQJB/o=";
+                    hash = Properties.Settings.Default.pwd3;
+                    if( hash == "" )
+                    {
+                        hash = "vA4bkv/KzPlw9WwZrZvW3Y7Fhon2AkDGALPxRoQJB/o=";
+                    }
+
                     Roles = new string[] { "ReadOnly", "Normal", "Customer", "Expert" };
                     break;
 

@@ -175,6 +175,9 @@ namespace Solar_Installer.Tests
                     ClickAndAnswer("loginToolStripMenuItem1", "customer-pass", false);
                     Assert.Equal("Login (Customer)", Field<ToolStripMenuItem>("loginToolStripMenuItem1").Text);
                     Assert.Equal("Customer", TestApp.App.security.CurrentUser());
+
+                    Settings.Default.pwd3 = Security.ComputeHash("expert-pass");
+                    Assert.True(TestApp.App.security.Login("Expert", "expert-pass"));
                 }
                 finally
                 {
@@ -215,6 +218,7 @@ namespace Solar_Installer.Tests
             Field<ContextMenuStrip>("contextMenuStrip1").Close();
             Settings.Default.pwd1 = "";
             Settings.Default.pwd2 = "";
+            Settings.Default.pwd3 = "";
             Settings.Default.LoginMode = "N";
         }
 
