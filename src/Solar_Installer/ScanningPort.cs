@@ -12,8 +12,8 @@ namespace Solar_Installer
         private Form _parent;
 
         /// <summary>
-        /// The owner form is disabled as soon as this window is created. In this class only Cancel
-        /// enables it again.
+        /// The owner form is disabled as soon as this window is created. Cancel, or an update with
+        /// the close flag, enables it again.
         /// </summary>
         public ScanningPort(Form Parent)
         {
@@ -24,7 +24,7 @@ namespace Solar_Installer
 
         /// <summary>
         /// Returns false once the window is no longer visible, for example after Cancel, so the
-        /// caller can stop scanning. Values above 100 are clipped to the bar's default maximum.
+        /// caller can stop scanning. Values are clipped to the bar's default range, 0 to 100.
         /// </summary>
         public bool UpdateScroll(int perc)
         {
@@ -36,6 +36,10 @@ namespace Solar_Installer
             if (perc > 100)
             {
                 perc = 100;
+            }
+            if (perc < 0)
+            {
+                perc = 0;
             }
             // The owner is disabled again on every update, so it stays dimmed even if something
             // re-enabled it in between.
@@ -57,6 +61,10 @@ namespace Solar_Installer
             {
                 perc = 100;
             }
+            if (perc < 0)
+            {
+                perc = 0;
+            }
             _parent.Enabled = false; // Keep it dim
             progressBarSD.Value = perc;
             this.Text = What;
@@ -74,11 +82,20 @@ namespace Solar_Installer
             {
                 perc = 100;
             }
+            if (perc < 0)
+            {
+                perc = 0;
+            }
             _parent.Enabled = false; // Keep it dim
             progressBarSD.Value = perc;
             this.Text = What;
             this.Update();
              Application.DoEvents(); // update screen
+            if (close)
+            {
+                _parent.Enabled = true;
+                Close();
+            }
            return true;
        }
         private void button1_Click(object sender, EventArgs e)

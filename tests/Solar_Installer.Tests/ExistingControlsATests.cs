@@ -395,10 +395,18 @@ namespace Solar_Installer.Tests
                 Assert.True(scanning.UpdateScroll(150, "COM3"));
                 Assert.Equal(100, Find<ProgressBar>(scanning, "progressBarSD").Value);
                 Assert.Equal("COM3", scanning.Text);
+                Assert.True(scanning.UpdateScroll(-5));
+                Assert.Equal(0, Find<ProgressBar>(scanning, "progressBarSD").Value);
 
                 Click(scanning, "button1");
                 Assert.True(owner.Enabled);
                 Assert.False(scanning.UpdateScroll(10));
+
+                scanning = new ScanningPort(owner);
+                scanning.Show();
+                scanning.UpdateScroll(100, "Found", true);
+                Assert.True(owner.Enabled);
+                Assert.False(scanning.Visible);
                 owner.Close();
             });
         }
