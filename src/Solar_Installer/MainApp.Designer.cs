@@ -87,12 +87,12 @@ namespace Solar_Installer
 
             try
             {
-                StreamReader SR = new StreamReader(DescriptionPath);
                 int cnt = 0;
                 string device_type = "";
                 string device_description = "";
                 string[] ttypes = new string[32];
                 string[] descr = new string[32];
+                using (StreamReader SR = new StreamReader(DescriptionPath))
                 while (!SR.EndOfStream)
                 {
                     string ws = SR.ReadLine();
@@ -282,7 +282,7 @@ namespace Solar_Installer
 
                 try
                 {
-                    StreamReader SR = new StreamReader(LangPath);
+                    using (StreamReader SR = new StreamReader(LangPath))
                     while (!SR.EndOfStream)
                     {
                         string ws = SR.ReadLine();
@@ -295,7 +295,6 @@ namespace Solar_Installer
 
                         MI.Click += new EventHandler(ToolStripMenuItem_Click);
                     }
-                    SR.Close();
                 }
                 catch
                 {
@@ -459,6 +458,11 @@ namespace Solar_Installer
             {
                 treeViewMain.Focus();   // Mono leaves no control focused, and F5 unheard, when the focused one is disposed
                 myPanels[ID].Dispose();
+                numControls = 0;    // the disposed page's controls leave myControls
+                foreach (Control c in myControls)
+                    if (c != null && !c.IsDisposed)
+                        myControls[numControls++] = c;
+                Array.Clear(myControls, numControls, myControls.Length - numControls);
             }
             myPanels[ID] = new Panel();
             myPanels[ID].Tag = _common.CurrentLanguage;
@@ -641,13 +645,13 @@ namespace Solar_Installer
                     case "Trans":
                         for (j = 0; j < myPanels[ID].Controls.Count; j++)
                         {
-                            for (k = 0; k < panelMain.Controls[j].Controls.Count; k++)
+                            for (k = 0; k < myPanels[ID].Controls[j].Controls.Count; k++)
                             {
-                                if (panelMain.Controls[j].Controls[k].Name == pe.Controls[i].String1)
-                                    panelMain.Controls[j].Controls[k].Text = pe.Controls[i].Var;
+                                if (myPanels[ID].Controls[j].Controls[k].Name == pe.Controls[i].String1)
+                                    myPanels[ID].Controls[j].Controls[k].Text = pe.Controls[i].Var;
                             }
-                            if (panelMain.Controls[j].Name == pe.Controls[i].String1)
-                                panelMain.Controls[j].Text = pe.Controls[i].Var;
+                            if (myPanels[ID].Controls[j].Name == pe.Controls[i].String1)
+                                myPanels[ID].Controls[j].Text = pe.Controls[i].Var;
                         }
                         break;
                     case "[End GroupBox]":
@@ -986,12 +990,12 @@ namespace Solar_Installer
             try
             {
                 string DescriptionPath = Application.StartupPath + "\\" + (string)(TS.Tag) + "\\Devices.txt";
-                StreamReader SR = new StreamReader(DescriptionPath);
                 int cnt = 0;
                 string type = "";
                 string descr = "";
                 string[] ttypes = new string[32];
                 string[] desc = new string[32];
+                using (StreamReader SR = new StreamReader(DescriptionPath))
                 while (!SR.EndOfStream)
                 {
                     string ws = SR.ReadLine();
@@ -1592,6 +1596,7 @@ namespace Solar_Installer
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Solar Configuration";
             this.Load += new System.EventHandler(this.MainApp_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainApp_FormClosing);
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.MainApp_Paint);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.MainApp_KeyDown);
             this.Resize += new System.EventHandler(this.MainApp_Resize);

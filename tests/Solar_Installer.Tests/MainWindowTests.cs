@@ -72,6 +72,13 @@ namespace Solar_Installer.Tests
                 Assert.Contains(page.Controls.OfType<SelroVia.RENVELINTextEdit>().SelectMany(c => c.Controls.OfType<TextBox>()), t => t.Text == "400.0");
                 Assert.EndsWith(" - Home - Measurements", TestApp.App.Text);
 
+                PageEntry[] pages = TestApp.Common._config.PageEntry;   // a page whose rows end in a translation of a part
+                pages[40].Controls = new ControlList[256];
+                pages[40].Controls[0] = pages[1].Controls[0];
+                pages[40].Controls[1] = new ControlList { Type = "Trans", String1 = "label1", Var = "Translated" };
+                TestApp.App.ShowPage(40);
+                Assert.Equal("Translated", ExistingControlsATests.Find<Label>(TestApp.App.myPanels[40], "label1").Text);
+
                 tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Setup Wizard");   // after WiFi2, a third-level page
                 Assert.EndsWith(" - Setup Wizard", TestApp.App.Text);
             });
@@ -97,6 +104,7 @@ namespace Solar_Installer.Tests
                     Assert.True(TestApp.App.ContainsFocus);
                     TestApp.App.ShowPage(0);
                     MonitorMain monitor = TestApp.App.myPanels[0].Controls.OfType<MonitorMain>().Single();
+                    Assert.DoesNotContain(TestApp.App.myControls, c => c != null && c.IsDisposed);
                     ExistingControlsATests.Raise(TestApp.App, "OnKeyDown", new KeyEventArgs(Keys.F5));
                     Assert.Equal("Stop Scanning", ExistingControlsATests.Find<Button>(monitor, "buttonStartScanning").Text);
                     Assert.Equal("Start Scanning", replaced.Text);
@@ -246,6 +254,25 @@ namespace Solar_Installer.Tests
                 Assert.Equal("", offline.Text);
                 Assert.Equal("9", TestApp.Common.ReadVariable("zo", "I", '\x0D'));
             });
+        }
+
+        [Fact]
+        public void ClosingTheWindowTellsItsListeners()
+        {
+            TestApp.Start();
+            bool told = false;
+            MainApp.ApplicationClosingHandler listener = () => told = true;
+            MainApp.ApplicationClosing += listener;
+            try
+            {
+                TestApp.Ui(() => typeof(Form).GetMethod("OnFormClosing", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(TestApp.App, new object[] { new FormClosingEventArgs(CloseReason.UserClosing, false) }));
+            }
+            finally
+            {
+                MainApp.ApplicationClosing -= listener;
+            }
+            Assert.True(told);
         }
 
         [Fact]
