@@ -386,7 +386,7 @@ namespace Solar_Installer
                         break;
 
                     case "ULIdiv10":
-                        if (!_monitor.WriteVariable(Var, null, BaseProtocol.ulit8h((uint)(double.Parse(Text) * 10)), VarAddr))
+                        if (!_monitor.WriteVariable(Var, null, BaseProtocol.ulit8h(checked((uint)(double.Parse(Text) * 10))), VarAddr))
                         {
                             ShowStatusMessage("WriteFail", 00, ShowStatus);
                             return false;
@@ -394,7 +394,7 @@ namespace Solar_Installer
                         break;
 
                     case "ULIdiv100":
-                        if (!_monitor.WriteVariable(Var, null, BaseProtocol.ulit8h((uint)Math.Round(double.Parse(Text) * 100, MidpointRounding.AwayFromZero)), VarAddr))
+                        if (!_monitor.WriteVariable(Var, null, BaseProtocol.ulit8h(checked((uint)Math.Round(double.Parse(Text) * 100, MidpointRounding.AwayFromZero))), VarAddr))
                         {
                             ShowStatusMessage("WriteFail", 00, ShowStatus);
                             return false;
@@ -607,7 +607,7 @@ namespace Solar_Installer
                 // Running hours are stored as minutes, and the fraction of a minute is truncated.
                 // Example: "1.5" gives 90. Only OverflowException is caught, so a malformed text
                 // throws to the caller.
-                wVal = (uint)(double.Parse(text) * 60);
+                wVal = checked((uint)(double.Parse(text) * 60));
             }
             catch (OverflowException)
             {
@@ -631,13 +631,13 @@ namespace Solar_Installer
             {
                 // The energy total is held in hundredths and rounded half-up before truncation.
                 // Example: "12.345" gives 1234.5, which rounds to 1235. A NaN or negative text
-                // throws a non-overflow exception and is not caught here.
+                // overflows the checked cast and is refused.
                 mjunk = double.Parse(text)*100;
                 if ((mjunk % 1) >= 0.5)
                 {
                     mjunk += 1;
                 }
-                wVal = (uint)mjunk;
+                wVal = checked((uint)mjunk);
 
             }
             catch (OverflowException)
@@ -858,7 +858,8 @@ namespace Solar_Installer
         }
 
         /// <summary>
-        /// The MAC address is converted to a 12-digit hex string. The write is wrapped in
+        /// The MAC address is converted to a 12-digit hex string; any other text is refused
+        /// before anything is sent. The write is wrapped in
         /// unlock/lock on address 0x0C, and the lock is sent even when the write fails. Its result
         /// is not checked.
         /// </summary>
@@ -869,6 +870,11 @@ namespace Solar_Installer
             {
                 ShowStatusMessage("Writing",00);
                 Text = StringToIPAddress(Text);
+                if (Text.Length != 12)
+                {
+                    ShowStatusMessage("WriteFail", 100);
+                    return false;
+                }
                 if(!_monitor.WriteVariable("PF", null, "<FACTORY_CODE>", '\x0C'))
                 {
                     return false;
@@ -1330,7 +1336,7 @@ namespace Solar_Installer
                         {
                             return "";
                         }
-                        int ip_addr = int.Parse(subbie[i]);
+                        int ip_addr = byte.Parse(subbie[i]);
                         ResultStr += String.Format("{0:X2}", ip_addr);
 
                     }
@@ -1341,12 +1347,12 @@ namespace Solar_Installer
                 {
                     for (int i = 0; i < subbie.Length; i++)
                     {
-                        // Each MAC part must be exactly two characters. The hex digits themselves
-                        // are not checked here.
+                        // Each MAC part must be exactly two hex digits.
                         if (subbie[i].Length != 2)
                         {
                             return "";
                         }
+                        int.Parse(subbie[i], System.Globalization.NumberStyles.AllowHexSpecifier);
                         ResultStr += subbie[i];
 
                     }
