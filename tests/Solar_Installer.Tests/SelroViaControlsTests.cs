@@ -233,7 +233,8 @@ namespace Solar_Installer.Tests
         }
 
         /// <summary>
-        /// RefreshAllPages builds every page marked R (pages 0 to 2) and shows the page shown before.
+        /// RefreshAllPages builds every page marked R (pages 0 to 2), reads their ticked rows again
+        /// and shows the page shown before.
         /// </summary>
         [Fact]
         public void CustomButtonRunsTheMainAppActionNamedInVar()
@@ -241,8 +242,15 @@ namespace Solar_Installer.Tests
             RENVELINCustomButton b = Build(p => new RENVELINCustomButton(TestApp.Common, p, Row("RENVELINCustomButton", "RefreshAllPages", "")));
             TestApp.Ui(() =>
             {
+                TestApp.Common._monitor.FrontPanelFound = true;
+                TestApp.App.ShowPage(1);
+                RENVELINTextEdit pv = TestApp.App.myPanels[1].Controls.OfType<RENVELINTextEdit>().Single(c => Part<Label>(c, "label1").Text == "PV Voltage");
+                Part<CheckBox>(pv, "checkBox1").Checked = true;
+                TestApp.Device.Set(1, "VP", "", "0FA1");
                 TestApp.App.ShowPage(4);
                 Write(b);
+                Part<CheckBox>(pv, "checkBox1").Checked = false;
+                Assert.Equal("400.1", Part<TextBox>(pv, "textBox1").Text);
                 Assert.NotNull(TestApp.App.myPanels[2]);
                 Assert.True(TestApp.App.myPanels[4].Visible);
             });
