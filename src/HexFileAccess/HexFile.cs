@@ -121,7 +121,8 @@ namespace HexFileAccess
 									extended_address <<= 16;
 									break;							
 							
-								case 05:	//skip start address record type 05
+								case 03:	//skip start address records, types 03 and 05
+								case 05:
 									j = (uint)(ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
 									sum += j;
 									j = (uint)(ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);

@@ -177,6 +177,12 @@ namespace SelroVia
                 _common.ShowStatusMessage(_common._config.getDisplayText("RTC Read Failed, RTC appears off"));
                 return;
             }
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
+            {
+                // A reply that is not hex, or longer than eight hex digits, is no clock value.
+                _common.ShowStatusMessage(_common._config.getDisplayText("Error - Failed to Read RTC"));
+                return;
+            }
 
             _common.ShowStatusMessage(_common._config.getDisplayText("RTC read Successful"));
         }

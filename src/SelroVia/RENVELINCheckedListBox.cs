@@ -245,10 +245,17 @@ namespace SelroVia
 
             int val = 0;
             CheckedListBox.CheckedIndexCollection indices = checkedListBox1.CheckedIndices;
-            // CheckedIndices also holds Indeterminate items, so their bits are set too. For
-            // example, checked items on bits 0 and 2 give 5.
+            // CheckedIndices also holds Indeterminate items, whose bits a failed read left
+            // unknown, so nothing is written until each of them is set. For example, checked
+            // items on bits 0 and 2 give 5.
             foreach(int i in indices)
             {
+                if (checkedListBox1.GetItemCheckState(i) == CheckState.Indeterminate)
+                {
+                    _common.ShowStatusMessage("WriteFail", 00);
+                    button1.Enabled = true;
+                    return;
+                }
                 val |= (1 << indexMap[i]);
             }
 

@@ -60,8 +60,7 @@ namespace TortaRia
             }
             try
             {
-                StreamReader sr = new StreamReader(fullfile);
-
+                using (StreamReader sr = new StreamReader(fullfile))
                 while (!sr.EndOfStream)
                 {
                     string line = sr.ReadLine();
@@ -907,8 +906,7 @@ namespace TortaRia
                 }
                 else if (LoadType == "TXT")
                 {
-                    StreamReader sr = new StreamReader(Fullpath);
-
+                    using (StreamReader sr = new StreamReader(Fullpath))
                     while (!sr.EndOfStream)
                     {
                         checkedline++;
@@ -996,7 +994,6 @@ namespace TortaRia
                             TabPageY = 0;
                         }
                     }
-                    sr.Close();
                 }
             }
             catch

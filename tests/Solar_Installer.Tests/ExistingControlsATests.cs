@@ -99,6 +99,9 @@ namespace Solar_Installer.Tests
                 DPHRTCControl clock = new DPHRTCControl(TestApp.Common, Host(), Line("DPHRTCControl", "", "", 13));
                 Click(clock, "buttonControlRTC1");
                 Assert.Equal(new DateTime(2000, 1, 1, 0, 1, 0).ToLocalTime(), Find<DateTimePicker>(clock, "dateTimePicker1").Value);
+                TestApp.Device.Set(13, "CZ", "", "010000003C");     // a reply too long for the clock leaves the picker
+                Click(clock, "buttonControlRTC1");
+                Assert.Equal(new DateTime(2000, 1, 1, 0, 1, 0).ToLocalTime(), Find<DateTimePicker>(clock, "dateTimePicker1").Value);
 
                 TestApp.Device.Set(13, "CZ", "", "00000000");
                 Click(clock, "buttonControlRTC2");
@@ -144,11 +147,17 @@ namespace Solar_Installer.Tests
         public void CheckedListBoxShowsBitsAndSetWritesThem()
         {
             TestApp.Start();
-            TestApp.Device.Set(13, "zc", "", "0004");
             TestApp.Ui(() =>
             {
                 RENVELINCheckedListBox bits = new RENVELINCheckedListBox(TestApp.Common, Host(), Line("RENVELINCheckedListBox", "zc", "I", 13, "Run,,Fault"));
                 CheckedListBox list = Find<CheckedListBox>(bits, "checkedListBox1");
+                bits.RefreshControl("ignorecheckbox");              // zc is not on the device yet: the read fails
+                TestApp.Device.Set(13, "zc", "", "0000");
+                list.SetItemChecked(0, true);
+                Click(bits, "button1");
+                Assert.Equal("0000", TestApp.Device.Get(13, "zc"));  // Fault's bit is unknown, so nothing is written
+
+                TestApp.Device.Set(13, "zc", "", "0004");
                 bits.RefreshControl("ignorecheckbox");
                 Assert.Equal(new[] { CheckState.Unchecked, CheckState.Checked }, new[] { list.GetItemCheckState(0), list.GetItemCheckState(1) });
                 Assert.False(Find<Button>(bits, "button1").Visible);

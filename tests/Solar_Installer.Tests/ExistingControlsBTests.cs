@@ -311,6 +311,7 @@ namespace Solar_Installer.Tests
                 Assert.False(reader.isIndividualPassword(61, 1));
                 Assert.True(reader.isIndividualPassword(44, 9));
                 Assert.False(reader.checkGridCountryCode(49));
+                File.OpenWrite(file).Dispose();                           // the file is closed again
             }
             finally
             {

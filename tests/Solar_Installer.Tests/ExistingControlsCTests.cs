@@ -243,6 +243,7 @@ namespace Solar_Installer.Tests
                 ":0100010043BB",                // 0x0011
                 ":020000040001F9",              // linear base 0x10000
                 ":0100020044B9",                // 0x10002
+                ":0400000300000000F9",          // start segment address, skipped
                 ":0400000500000000F7",          // start address, skipped
                 ":00000001FF",
                 ":0110000045AA");               // after the end record, ignored
