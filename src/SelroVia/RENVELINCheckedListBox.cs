@@ -193,13 +193,13 @@ namespace SelroVia
         {
             string val = "";
             val = _common.ReadVariable(_control.Var, _control.VarType, _control.VarAddress);
-            // A null or "----" value means no reading, and every item is set to Indeterminate.
-            if ((val != null) && (val != "----"))
+            // A null, "----" or non-numeric value means no reading, and every item is set to
+            // Indeterminate.
+            int intVal;
+            if ((val != null) && (val != "----") && int.TryParse(val, out intVal))
             {
-                // A value that int.Parse rejects leaves the items as they were.
                 try
                 {
-                    int intVal = int.Parse(val);
                     for (int i = 0; i < checkedListBox1.Items.Count; i++)
                     {
                         if (((intVal >> indexMap[i]) & 1) == 1)

@@ -267,7 +267,7 @@ namespace Norsarix.DeviceAccess
             length   = (char)data.Length;
             // The length is sent as one byte, so data longer than 255 chars cannot be represented
             // in the length field.
-            if (length > 256) 
+            if (data.Length > 255)
                 return null;
 
             message        = AppendToFrame(message, length);
@@ -439,7 +439,7 @@ namespace Norsarix.DeviceAccess
                         return null;
                     if ((recv_dataSeg_frame_flags & (char)0x10) != 0)
                     {
-                        return new ReturnType((string)null, data[0]);
+                        return new ReturnType((string)null, dataSeg[0]);
                     }
                     data += dataSeg.Substring(2);
                 }
@@ -519,7 +519,7 @@ namespace Norsarix.DeviceAccess
 
             // The reply must echo the two-char parameter name. Otherwise it is treated as a reply
             // to a different request.
-            if (parameterName != retValue.Data.Substring(0, 2))
+            if (retValue.Data.Length < 2 || parameterName != retValue.Data.Substring(0, 2))
             {
                 return null;
             }
