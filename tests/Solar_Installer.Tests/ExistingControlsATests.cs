@@ -86,6 +86,14 @@ namespace Solar_Installer.Tests
                 TestApp.Device.Set(13, "zm", "", "0003");
                 Pump(() => false, 1);
                 Assert.Equal("2", Find<TextBox>(value, "textBox1").Text);
+
+                // Going offline stops a running scan as F5 does.
+                Raise(TestApp.App, "OnKeyDown", new KeyEventArgs(Keys.F5));
+                TestApp.App.OfflineState = true;
+                Pump(() => false, 1);
+                TestApp.App.OfflineState = false;
+                Assert.Equal("Start Scanning", Find<Button>(monitor, "buttonStartScanning").Text);
+                Assert.Equal("", scanning.Text);
             });
         }
 
@@ -242,6 +250,8 @@ namespace Solar_Installer.Tests
                 Assert.Equal(Color.DarkGreen, box.ForeColor);
 
                 box.Text = "-5";
+                Assert.Equal(Color.Red, box.ForeColor);
+                value.RefreshControl("uncheck");    // no read: the edit stays marked unsaved
                 Assert.Equal(Color.Red, box.ForeColor);
                 Click(value, "button1");
                 Assert.Equal("FFFB", TestApp.Device.Get(13, "zl"));

@@ -107,6 +107,10 @@ namespace Solar_Installer.Tests
                 Assert.False(Get<CheckBox>(wifi, "checkBox14").Visible);
                 Assert.Equal(1, Get<ComboBox>(wifi, "comboBox_Security").SelectedIndex);
                 Assert.Equal(1, Get<ComboBox>(wifi, "comboBoxWEPA").SelectedIndex);
+
+                Set(12, "NN", "4D794E6574" + new string('0', 54) + "02" + "0155" + "03" + "00");   // a security mode with no entry
+                Click(wifi, "button_Read");
+                Assert.Equal(TestApp.Common._config.getStatusMessage("ReadFail"), Get<ToolStripStatusLabel>(TestApp.App, "toolStripStatusLabel1").Text);
             });
         }
 

@@ -308,12 +308,10 @@ namespace Solar_Installer.CustomControls
 			}
 
             answer = _common.ReadVariable(_control.Var, _control.VarType, _control.VarAddress);
-			if (answer != null && answer != "----")
+			// A non-numeric answer counts as no reading, like "----" and null.
+			int value;
+			if (int.TryParse(answer, out value))
 			{
-				// int.Parse is not guarded here, so a non-numeric answer throws out of this method
-				// and leaves userChange false.
-				int value = int.Parse(answer);
-
 				if (value == 0)
 				{
 					checkBoxFaultDetectionEnabled.Checked = false;

@@ -144,12 +144,15 @@ namespace Solar_Installer.CustomControls
         {
             if (mode == "check") checkBox1.Checked = true;       // Used to Select All checkboxes for retrieving info from the device
             else if (mode == "uncheck") checkBox1.Checked = false;
-            else if (mode == "ignorecheckbox" || checkBox1.Checked) ReadVar();
+            else if (mode == "ignorecheckbox" || checkBox1.Checked)
+            {
+                ReadVar();
 
-            // Setting the text during a read fires TextChanged, which marks the box as edited, so
-            // the clean state is put back afterwards.
-            button1.Visible = false;
-            textBox1.ForeColor = Color.DarkGreen;
+                // Setting the text during a read fires TextChanged, which marks the box as edited,
+                // so the clean state is put back afterwards; without a read an edit stays marked.
+                button1.Visible = false;
+                textBox1.ForeColor = Color.DarkGreen;
+            }
         }
 
         public void SetUp()
@@ -233,12 +236,12 @@ namespace Solar_Installer.CustomControls
         }
 
         /// <summary>
-        /// Because offset equals the current Left, the box always ends at x = 0. For example, 183 -
-        /// 183 = 0.
+        /// The box grows or shrinks to the left, keeping its right edge in place, as SubType "D"
+        /// widens it in SetUp.
         /// </summary>
         public void setBoxWidth(int width)
         {
-            int offset = textBox1.Left;
+            int offset = width - textBox1.Width;
 
             textBox1.Width = width;
             textBox1.Left -= offset;

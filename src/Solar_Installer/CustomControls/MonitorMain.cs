@@ -259,13 +259,16 @@ namespace Solar_Installer.CustomControls
 			this.timer1.Enabled = false;
             try
             {
-                // Offline state only shows a message here; ScanningMonitor stays true, so the
-                // refresh below still runs and the timer is re-armed.
+                // Offline state stops scanning as the button does: no refresh, and the timer is
+                // not re-armed.
                 if (_common._mainapp.OfflineState == true)
                 {
                     this.timer1.Enabled = false;
+                    ScanningMonitor = false;
                     buttonStartScanning.Text = "Start Scanning";
+                    _common._mainapp.SetScanningIndicatorState(0, 1);
                     _common.ShowStatusMessage("OfflineScanningModeError");
+                    return;
                 }
                 // The indicator is lit green only while RefreshPage runs, so it flashes once per
                 // completed read.

@@ -293,7 +293,8 @@ namespace Solar_Installer.CustomControls
 			// Example: bytes 0x07 and 0xFF give 0x07FF, which ticks channels 1-11.
 			writeCheckBox((str[33] << 8) + str[34]);
 
-			comboBox_Security.SelectedIndex = str[35];
+			// A mode above 2 has no entry; the checks below report it as ReadFail.
+			if (str[35] <= 2) comboBox_Security.SelectedIndex = str[35];
 
 			if (str[35] == 0)
 			{
