@@ -439,7 +439,7 @@ namespace Solar_Installer.CustomControls
             }
             if (this.Contains(GridLoadButton))
             {
-                GridLoadButton.Controls.Remove(GridLoadButton);
+                this.Controls.Remove(GridLoadButton);
                 GridLoadButton.Dispose();
             }
             SetUp();

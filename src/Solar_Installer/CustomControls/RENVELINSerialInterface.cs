@@ -126,7 +126,7 @@ namespace Solar_Installer.CustomControls
 
 			RefreshAll();
 			// The port list is rebuilt on every USB device change; the handler is attached here
-			// and is not removed in Dispose.
+			// and removed in Dispose.
 			Common.USBDeviceChangeEvent += new Common.USBDeviceChangeHandler(GetSerialPortNames);
         }
 
@@ -204,7 +204,9 @@ namespace Solar_Installer.CustomControls
 
 			try
 			{
-				foreach (ManagementObject obj in searcher.Get())
+				using (searcher)
+				using (ManagementObjectCollection ports = searcher.Get())
+				foreach (ManagementObject obj in ports)
 				{
 					portCOM = obj.GetPropertyValue("DeviceID").ToString();
 					break;
@@ -251,11 +253,14 @@ namespace Solar_Installer.CustomControls
                 if (Settings.Default.MonitorPort.StartsWith("udp:"))
                 {
                     Settings.Default.NetPort = Settings.Default.MonitorPort;
-                    // A "udp:" entry takes the last item of the list, replacing whatever was
-                    // there; an empty list is left empty.
+                    // A "udp:" entry replaces an earlier one at the end of the list and follows a
+                    // real port; an empty list is left empty.
                     if (comboBoxPort1.Items.Count > 0 && (string)comboBoxPort1.Items[comboBoxPort1.Items.Count - 1] != Settings.Default.MonitorPort)
                     {
-                        comboBoxPort1.Items[comboBoxPort1.Items.Count - 1] = Settings.Default.MonitorPort;
+                        if (!((string)comboBoxPort1.Items[comboBoxPort1.Items.Count - 1]).StartsWith("udp:"))
+                            comboBoxPort1.Items.Add(Settings.Default.MonitorPort);
+                        else
+                            comboBoxPort1.Items[comboBoxPort1.Items.Count - 1] = Settings.Default.MonitorPort;
                     }
                 }
                 bool found = _common._monitor.FrontPanelFound;
@@ -328,6 +333,7 @@ namespace Solar_Installer.CustomControls
 
         protected override void Dispose(bool disposing)
         {
+            Common.USBDeviceChangeEvent -= new Common.USBDeviceChangeHandler(GetSerialPortNames);
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -178,7 +178,7 @@ namespace Solar_Installer.CustomControls
             {
                 int i;
 
-                StreamReader tzfile = new StreamReader(Application.StartupPath + "\\Tz.txt");
+                using (StreamReader tzfile = new StreamReader(Application.StartupPath + "\\Tz.txt"))
                 while (!tzfile.EndOfStream)
                 {
                     string readinfo = tzfile.ReadLine();

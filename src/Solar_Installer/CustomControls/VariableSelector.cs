@@ -77,6 +77,9 @@ namespace Solar_Installer.CustomControls {
             if (disposing && (this.components != null)) {
                 this.components.Dispose();
             }
+            if (disposing) {
+                this.menu.Dispose();
+            }
             base.Dispose(disposing);
         }
 
