@@ -122,6 +122,11 @@ namespace Solar_Installer.Tests
             Assert.Equal(501, lines.Length);
             Assert.Equal("time\tx\ty\tz\tinterupt", lines[0]);
             Assert.Equal(new[] { "18", "-18", "990", "0" }, lines[500].Split('\t').Skip(1));
+
+            // A short reply ends the run and says so.
+            TestApp.Device.Set(13, "11", "", "01");
+            Click(logging, "buttonStart");
+            Assert.EndsWith("no valid reply at sample 0", Shown(logging, "richTextBox1"));
         }
 
         [Fact]

@@ -109,7 +109,8 @@ namespace Solar_Installer.CustomControls
 
         /// <summary>
         /// Polls the unit 500 times on the UI thread, so the panel is unresponsive until the run
-        /// finishes. The log replaces any earlier run's log only when the loop completes.
+        /// finishes. A short or missing reply ends the run, and the rows read before it replace any
+        /// earlier run's log.
         /// </summary>
         private void Start_Click(object sender, EventArgs e)
         {
@@ -127,6 +128,8 @@ namespace Solar_Installer.CustomControls
             for (i=0;i<length;i++)
             {
                 returnString= _common._monitor.ReadVariable_Raw("11", "", '\r');
+                if ((returnString == null) || (returnString.Length < 4))
+                    break;
 
                 // Each row's time is taken after its read returns, so it includes that read's
                 // serial round trip.
@@ -135,7 +138,7 @@ namespace Solar_Installer.CustomControls
                 sb.Append(ts.TotalMilliseconds.ToString());
                 sb.Append("\t");
                 // The reply must hold at least four characters: three axis bytes and an interrupt
-                // byte. A shorter reply throws here and ends the run with nothing saved.
+                // byte.
                 sb.Append(ConvertToG(returnString[0]).ToString());
                 sb.Append("\t");
                 sb.Append(ConvertToG(returnString[1]).ToString());
@@ -154,6 +157,8 @@ namespace Solar_Installer.CustomControls
                 ts.Hours, ts.Minutes, ts.Seconds,
                 ts.Milliseconds / 10);
             richTextBox1.Text = elapsedTime;
+            if (i < length)
+                richTextBox1.Text += " - no valid reply at sample " + i.ToString();
         }
 
         /// <summary>
