@@ -205,6 +205,30 @@ namespace Solar_Installer.Tests
         }
 
         [Fact]
+        public void WiFiBootloader_ReleasesTheFileWhenAReplyIsMalformed()
+        {
+            WiFiBootloader wifi = Build("WiFiBootloader", (p, c) => new WiFiBootloader(TestApp.Common, p, c));
+            string file = Path.Combine(temp, "taim1");
+            File.WriteAllBytes(file, new byte[] { 1, 2, 3 });
+            Properties.Settings.Default.WiFiFirmwareFolder = temp;
+            // A Kermit reply with nothing between its start and end marks.
+            byte[] reply = (byte[])typeof(InverterStandIn.Device).GetMethod("Encode", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { 0x0C, 0x20, 0x01, "{W\x01\r" });
+            using (UdpClient device = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            {
+                UsePort("udp:127.0.0.1:" + ((IPEndPoint)device.Client.LocalEndPoint).Port);
+                device.BeginReceive(r => { IPEndPoint from = null; device.EndReceive(r, ref from); device.Send(reply, reply.Length, from); }, null);
+                Assert.False(TestApp.Ui(() =>
+                {
+                    TestApp.AnswerNextDialog(dialog => dialog.Close());
+                    return (bool)typeof(WiFiBootloader).GetMethod("sendFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(wifi, new object[] { "taim1" });
+                }));
+            }
+
+            // Nothing holds the file open any more.
+            File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+        }
+
+        [Fact]
         public void RFTest_StartsAndStopsTheTest()
         {
             RFTest rf = Build("RFTest", (p, c) => new RFTest(TestApp.Common, p, c));

@@ -429,10 +429,12 @@ namespace Solar_Installer.CustomControls
         {
             String filePath = Path.Combine(Settings.Default.WiFiFirmwareFolder, fileName);
             int progressBarInitialPosition = progressBarWiFiBootload.Value;
+            FileStream fileStreamIn = null;
             try
             {
-                // The stream is closed on every early return, but not when an exception is thrown.
-                FileStream fileStreamIn = new FileStream(filePath, FileMode.Open);
+                // The stream is closed on every early return, and in the catch when an exception
+                // is thrown.
+                fileStreamIn = new FileStream(filePath, FileMode.Open);
                 BinaryReader binaryReader = new BinaryReader(fileStreamIn);
                 string kermitDataStr = "";
                 uint packetNumber = 0;
@@ -504,6 +506,8 @@ namespace Solar_Installer.CustomControls
             }
             catch (Exception e)
             {
+                if (fileStreamIn != null)
+                    fileStreamIn.Close();
                 MessageBox.Show(e.Message, "Error sending " + fileName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
