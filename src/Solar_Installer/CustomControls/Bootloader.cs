@@ -153,12 +153,14 @@ namespace Solar_Installer.CustomControls
         private void button_Program_Click(object sender, System.EventArgs e)
         {
             ClearStatusMessages();
+            button_Program.Enabled = false;
             if (ReadBootloaderStartInfo(comms_address) == null)
             {
                 // It's not in bootloader mode, so unlock factory and enter bootloader mode
                 if (!_common.UnlockFactoryAccess(comms_address))
                 {
                     AppendPermanentStatusMessage("Error: Failed to unlock factory password\r");
+                    button_Program.Enabled = true;
                     return;
                 }
                 EnterBootloaderMode(comms_address);
@@ -168,6 +170,7 @@ namespace Solar_Installer.CustomControls
             if (!ProgramFlash(HexFileName, comms_address))
             {
                 AppendPermanentStatusMessage("Error: Failed to update flash\r");
+                button_Program.Enabled = true;
                 return;
             }
             // Need to wait a while because of the write flash restarting the process
@@ -178,6 +181,7 @@ namespace Solar_Installer.CustomControls
                 Application.DoEvents();
             }
 
+            button_Program.Enabled = true;
             AppendPermanentStatusMessage("\rSUCCESS\r");
         }
 
@@ -268,10 +272,10 @@ namespace Solar_Installer.CustomControls
 
 
             string buffer = new string('\0', 256);
-            CalcMD5 = CalculateFileMD5(hexFileName);
 
             try
             {
+                CalcMD5 = CalculateFileMD5(hexFileName);
                 GetPrivateProfileStringW("INFO", "MPV", "0", buffer, 256, hexFileName);
                 MPV = Int32.Parse(buffer.Substring(0, buffer.IndexOf('\0')));
 
@@ -290,7 +294,7 @@ namespace Solar_Installer.CustomControls
                 comms_address = (char)Int32.Parse(buffer.Substring(0, buffer.IndexOf('\0')), System.Globalization.NumberStyles.HexNumber);
 
                 GetPrivateProfileStringW("CHECKSUM", "MD5", "", buffer, 256, hexFileName);
-                if (buffer.ToString() == "")
+                if (buffer.IndexOf('\0') == 0)
                 {
                     AppendPermanentStatusMessage("Error in " + hexFileName + "\r");
                     return false;
@@ -454,7 +458,7 @@ namespace Solar_Installer.CustomControls
                         //
                         k = len * page_size;
 
-                        if (k > flash.Length)
+                        if (k >= flash.Length)
                             break;
 
                         if (k + page_size > flash.Length)
@@ -556,7 +560,7 @@ namespace Solar_Installer.CustomControls
                 string data = _common._monitor.SendReceiveFrame(address, (char)0, (char)0xE1, "{I", null).Data;
                 return data.Substring(2);
             }
-            catch (NullReferenceException)
+            catch (Exception)
             {
                 return null;
             }

@@ -327,10 +327,13 @@ namespace Solar_Installer.CustomControls
             string command = "AT+RSI_JOIN=stop\r\n";
             toolStripStatusLabel1.Text = "Sending " + command;
             res = writeToSerialPort(command);
-            // A WIFI_TIMEOUT result is not checked here and falls through to "Stopped".
             if (res.resultCode == "TIMEOUT")
             {
                 return "No response to " + command;
+            }
+            else if (res.resultCode == "WIFI_TIMEOUT")
+            {
+                return "No WiFi response to " + command;
             }
             else if (res.resultCode == "ERROR")
             {
@@ -366,8 +369,8 @@ namespace Solar_Installer.CustomControls
                 }
                 else
                 {
-                    buttonGoStop.Text = "Go";
-                    EnableAllUI();
+                    // The test may still be running, so the button stays Stop.
+                    buttonGoStop.Text = "Stop";
                 }
             }
             else if (buttonGoStop.Text == "Go")

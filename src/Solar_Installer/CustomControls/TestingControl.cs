@@ -120,12 +120,12 @@ namespace Solar_Installer.CustomControls
                     textBox_Addr.Text != null && textBox_Addr.Text != "")
                 {
                     // The address box is parsed as a decimal number and sent as a single
-                    // character, e.g. "12" becomes char 12. Non-numeric text throws and is
-                    // swallowed below.
+                    // character, e.g. "12" becomes char 12. Non-numeric text throws and is marked
+                    // as a failed read below.
                     returnString = _common.ReadVariable(textBox_Var.Text, textBox_Data.Text, _control.VarType, (char)int.Parse(textBox_Addr.Text), true);
                 }
             }
-            catch { }
+            catch { returnString = "----"; }
             finally
             {
                 // The "----" reply keeps the previous text and only turns it red, marking it as
