@@ -306,7 +306,7 @@ namespace Norsarix.DeviceAccess
             try
             {
                 if (frame == null) return false;
-                if (frame[0] != 127) return false;
+                if (frame[0] != _frameStartChar) return false;
                 // The layout is start, address, flags, length, data type, data[length], checksum,
                 // end. So the checksum is at index 5 + length and the end char at 6 + length.
                 int checksum = (OnesComplementAdd(0, frame[1]));
@@ -420,14 +420,14 @@ namespace Norsarix.DeviceAccess
                 // Error flag 0x10: the first data char holds the device error code, such as
                 // error_variable_not_present. It comes back with null Data, so callers see a reply
                 // without data.
-                if ((recv_frame_flags & (char)0x10) != 0)
+                if ((recv_frame_flags & frame_flags_error) != 0)
                 {
                     return new ReturnType((string)null, data[0]);
                 }
                 // Flag 0x40 means the reply continues in a second frame. That frame's first two
                 // data chars are dropped before the rest is appended, and it must come from the
                 // address that was queried.
-                if ((recv_frame_flags & (char)0x40) != 0)
+                if ((recv_frame_flags & frame_flags_incomplete_pkt) != 0)
                 {
                     recv_data = ReceiveFrame();
                     if(!DecodeMessage(recv_data, ref recv_dataSeg_dest, ref recv_dataSeg_source,
@@ -437,7 +437,7 @@ namespace Norsarix.DeviceAccess
                     }
                     if (recv_dataSeg_source != dest_addr)
                         return null;
-                    if ((recv_dataSeg_frame_flags & (char)0x10) != 0)
+                    if ((recv_dataSeg_frame_flags & frame_flags_error) != 0)
                     {
                         return new ReturnType((string)null, dataSeg[0]);
                     }
