@@ -310,7 +310,7 @@ namespace Norsarix.DeviceAccess
                 // The layout is start, address, flags, length, data type, data[length], checksum,
                 // end. So the checksum is at index 5 + length and the end char at 6 + length.
                 int checksum = (OnesComplementAdd(0, frame[1]));
-                dest_addr = (char)(((char)(frame[1])) >> 4);
+                dest_addr = (char)(frame[1] >> 4);
                 source_addr = (char)((frame[1]) & 0x0F);
                 checksum = (OnesComplementAdd(checksum, frame[2]));
                 frame_flags = frame[2];
@@ -349,13 +349,13 @@ namespace Norsarix.DeviceAccess
                 (appendThisChar == _frameEndChar))
             {
                 frame += _frameEscapeChar;
-                appendThisChar += (char)_frameEscapeCharOffset;
-                frame += (char)(appendThisChar);
+                appendThisChar += _frameEscapeCharOffset;
+                frame += appendThisChar;
             }
             else
             {
                 // Not a special character - append normally.
-                frame += (char)appendThisChar;
+                frame += appendThisChar;
             }
             return frame;
         }
@@ -422,7 +422,7 @@ namespace Norsarix.DeviceAccess
                 // without data.
                 if ((recv_frame_flags & frame_flags_error) != 0)
                 {
-                    return new ReturnType((string)null, data[0]);
+                    return new ReturnType(null, data[0]);
                 }
                 // Flag 0x40 means the reply continues in a second frame. That frame's first two
                 // data chars are dropped before the rest is appended, and it must come from the
@@ -439,7 +439,7 @@ namespace Norsarix.DeviceAccess
                         return null;
                     if ((recv_dataSeg_frame_flags & frame_flags_error) != 0)
                     {
-                        return new ReturnType((string)null, dataSeg[0]);
+                        return new ReturnType(null, dataSeg[0]);
                     }
                     data += dataSeg.Substring(2);
                 }

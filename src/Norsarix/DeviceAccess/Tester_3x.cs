@@ -146,7 +146,7 @@ namespace Norsarix.DeviceAccess
                 }
                 else
                 {
-                    return new ReturnType((string)null, 0);
+                    return new ReturnType(null, 0);
                 }
             }
         }
