@@ -54,16 +54,16 @@ namespace HexFileAccess
 		
 							// k is the data byte count. Every field's byte is added to sum so the
 							// checksum can be checked once at the end.
-							k = (uint)(ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
+							k = (ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
 							sum += k;
-							j = (uint)(ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
+							j = (ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
 							sum += j;
-							address = (uint)j<<8;
-							j = (uint)(ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
+							address = j<<8;
+							j = (ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
 							sum += j;
-							address |= (uint)j;
+							address |= j;
 
-							type = (uint)(ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
+							type = (ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
 							sum += type;
 
 							switch( type )
@@ -75,7 +75,7 @@ namespace HexFileAccess
 										// to the checksum, but they are not stored.
 										if( address + extended_address + i >= flash_capacity )
 										{
-											j = (uint)(ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
+											j = (ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
 											sum += j;
 											continue;
 										}
@@ -98,24 +98,24 @@ namespace HexFileAccess
 									return true;
 
 								case 02:
-									j = (uint)(ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
+									j = (ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
 									sum += j;
-									extended_address = (uint)(j<<8);
-									j = (uint)(ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
+									extended_address = j<<8;
+									j = (ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
 									sum += j;
-									extended_address |= (uint)j;
+									extended_address |= j;
 									// A segment address is shifted left by 4. For example, 0x1000
 									// becomes base 0x10000.
 									extended_address <<= 4;
 									break;	
 							
 								case 04: 	//extended linear & address address record
-									j = (uint)(ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
+									j = (ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
 									sum += j;
-									extended_address = (uint)(j<<8);
-									j = (uint)(ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
+									extended_address = j<<8;
+									j = (ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
 									sum += j;
-									extended_address |= (uint)j;
+									extended_address |= j;
 									// A linear address supplies the upper 16 bits. For example,
 									// 0x0001 becomes base 0x10000.
 									extended_address <<= 16;
@@ -123,18 +123,18 @@ namespace HexFileAccess
 							
 								case 03:	//skip start address records, types 03 and 05
 								case 05:
-									j = (uint)(ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
+									j = (ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
 									sum += j;
-									j = (uint)(ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
+									j = (ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
 									sum += j;
-									j = (uint)(ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
+									j = (ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
 									sum += j;
-									j = (uint)(ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
+									j = (ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);
 									sum += j;
 									break;							
 							}
 
-							j = (uint)(ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);	// get the check sum
+							j = (ASCIItoHEX(instr[bfr_ptr++])<<4) + ASCIItoHEX(instr[bfr_ptr++]);	// get the check sum
 
 							// The two's-complement checksum makes the record bytes plus the
 							// checksum sum to 0 mod 256. For example, bytes summing to 0x1F3
