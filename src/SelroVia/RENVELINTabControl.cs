@@ -93,8 +93,8 @@ namespace SelroVia
             // cHeight is the parent height before scaling, and the 24 pixel tab strip is kept out
             // of the ratio. For example, a parent of 624 at scale 1.2 gives a cHeight of 520 and a
             // height scale of 600 / 496, about 1.21.
-            float cHeight = ((float)ParentSize.Height) / ((float)ScaleFactor.Height);
-            float newHeight = ((((float)ParentSize.Height) - 24.0f) / (cHeight - 24.0f));
+            float cHeight = ParentSize.Height / ScaleFactor.Height;
+            float newHeight = ((ParentSize.Height - 24.0f) / (cHeight - 24.0f));
             ScaleFactor = new SizeF(ScaleFactor.Width, newHeight);
 
             this.Width = (ParentSize.Width - 20);
