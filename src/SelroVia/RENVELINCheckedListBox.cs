@@ -8,13 +8,13 @@ namespace SelroVia
 {
     public partial class RENVELINCheckedListBox : UserControl
     {
+        ControlList _control;
+        Common _common = null;
+
         /// <summary>
         /// indexMap[i] is the bit number shown by list item i. It has room for 16 items, so only
         /// bits 0 to 15 can appear.
         /// </summary>
-        ControlList _control;
-        Common _common = null;
-
         int[] indexMap = new int[16];
 
         public RENVELINCheckedListBox()
