@@ -90,28 +90,28 @@ namespace Solar_Installer
                 int cnt = 0;
                 string device_type = "";
                 string device_description = "";
-                string[] ttypes = new string[32];
-                string[] descr = new string[32];
+                string[] descriptions = new string[32];
+                string[] types = new string[32];
                 using (StreamReader SR = new StreamReader(DescriptionPath))
                 while (!SR.EndOfStream)
                 {
                     string ws = SR.ReadLine();
                     string[] tabs = ws.Split('\t');
-                    ttypes[cnt] = tabs[0];
-                    descr[cnt] = tabs[1];
+                    descriptions[cnt] = tabs[0];
+                    types[cnt] = tabs[1];
                     if (device_type == "")
-                        if (descr[cnt] == "Installer" || descr[cnt] == "Basic")
+                        if (types[cnt] == "Installer" || types[cnt] == "Basic")
                         {
-                            device_type = descr[cnt];
-                            device_description = ttypes[cnt];
+                            device_type = types[cnt];
+                            device_description = descriptions[cnt];
                         }
 
                     foreach (string arg in Environment.GetCommandLineArgs())
                     {
-                        if (arg.ToUpper() == "-" + descr[cnt].ToUpper())
+                        if (arg.ToUpper() == "-" + types[cnt].ToUpper())
                         {
-                            device_type = descr[cnt];
-                            device_description = ttypes[cnt];
+                            device_type = types[cnt];
+                            device_description = descriptions[cnt];
                         }
                     }
 
@@ -993,28 +993,28 @@ namespace Solar_Installer
                 int cnt = 0;
                 string type = "";
                 string descr = "";
-                string[] ttypes = new string[32];
-                string[] desc = new string[32];
+                string[] descriptions = new string[32];
+                string[] types = new string[32];
                 using (StreamReader SR = new StreamReader(DescriptionPath))
                 while (!SR.EndOfStream)
                 {
                     string ws = SR.ReadLine();
                     string[] tabs = ws.Split('\t');
-                    ttypes[cnt] = tabs[0];
-                    desc[cnt] = tabs[1];
+                    descriptions[cnt] = tabs[0];
+                    types[cnt] = tabs[1];
                     if (type == "" )
-                        if (desc[cnt] == "Installer")
+                        if (types[cnt] == "Installer")
                         {
-                            type = desc[cnt];
-                            descr = ttypes[cnt];
+                            type = types[cnt];
+                            descr = descriptions[cnt];
                         }
 
                     foreach (string arg in Environment.GetCommandLineArgs())
                     {
-                        if (arg.ToUpper().Contains("-" + desc[cnt].ToUpper()))
+                        if (arg.ToUpper().Contains("-" + types[cnt].ToUpper()))
                         {
-                            type = desc[cnt];
-                            descr = ttypes[cnt];
+                            type = types[cnt];
+                            descr = descriptions[cnt];
                         }
                     }
 
