@@ -1890,13 +1890,13 @@ namespace Solar_Installer
 
             int Hpanel1 = (int)(OtherSizes - H);
 
-            float fractionsuter = (float)(Hpanel1) / (float)defaultPanel1.Size.Height;
+            float fractionPanel1 = (float)(Hpanel1) / (float)defaultPanel1.Size.Height;
 
-            Size S = new Size((int)(fractionsuter*defaultPicBox1.Size.Width),
-                    (int)(fractionsuter*defaultPicBox1.Size.Height));
+            Size S = new Size((int)(fractionPanel1*defaultPicBox1.Size.Width),
+                    (int)(fractionPanel1*defaultPicBox1.Size.Height));
             pictureBox1.Size = S;
-            int x = (int)(defaultPicBox1.Location.X * fractionsuter);
-            int y = (int)(defaultPicBox1.Location.Y * fractionsuter);
+            int x = (int)(defaultPicBox1.Location.X * fractionPanel1);
+            int y = (int)(defaultPicBox1.Location.Y * fractionPanel1);
             Point L = new Point(x, y);
             pictureBox1.Location = L;
 
