@@ -1932,10 +1932,10 @@ namespace Solar_Installer
 
         public void SizeAndMove(SizeF ScaleFactor, Size ParentSize)
         {
-            int rightpos;
+            int nextPosition;
             for (int j = 0; j <= _common._config.NumPages; j++)
             {
-                rightpos = 0;
+                nextPosition = 0;
               if (myPanels[j] == null)
                 continue;
                 for (int i = 0; i < myPanels[j].Controls.Count; i++)
@@ -1946,80 +1946,80 @@ namespace Solar_Installer
                     switch (myPanels[j].Controls[i].Name)
                     {
                         case "RENVELINTextEdit":
-                            ((RENVELINTextEdit)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,rightpos);
+                            ((RENVELINTextEdit)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,nextPosition);
                             break;
                         case "RENVELINTimeControl":
-                            ((RENVELINTimeControl)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, rightpos);
+                            ((RENVELINTimeControl)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, nextPosition);
                             break;
                         case "RENVELINCheckBox":
-                            ((RENVELINCheckBox)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, rightpos);
+                            ((RENVELINCheckBox)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, nextPosition);
                             break;
                         case "RENVELINCheckedListBox":
-                            ((RENVELINCheckedListBox)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, rightpos);
+                            ((RENVELINCheckedListBox)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, nextPosition);
                             break;
                         case "RENVELINComboBox":
-                            ((RENVELINComboBox)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  rightpos);
+                            ((RENVELINComboBox)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  nextPosition);
                             break;
                         case "RENVELINGroupBox":
-                            ((RENVELINGroupBox)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  rightpos);
+                            ((RENVELINGroupBox)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  nextPosition);
                             break;
                         case "RENVELINTabControl":
-                            ((RENVELINTabControl)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, rightpos);
+                            ((RENVELINTabControl)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, nextPosition);
                             break;
                         case "Alarms":
-                            ((Alarms)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  rightpos);
+                            ((Alarms)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  nextPosition);
                             break;
                         case "LargeVariable":
-                            ((LargeVariable)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  rightpos);
+                            ((LargeVariable)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  nextPosition);
                             break;
                         case "DPHRTCControl":
-                            ((DPHRTCControl)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  rightpos);
+                            ((DPHRTCControl)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  nextPosition);
                             break;
                         case "WiFi":
-                            ((WiFi)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  rightpos);
+                            ((WiFi)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  nextPosition);
                             break;
                         case "WiFi2":
-                            ((WiFi2)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  rightpos);
+                            ((WiFi2)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  nextPosition);
                             break;
                         case "TimeZoneControl":
-                            ((TimeZoneControl)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  rightpos);
+                            ((TimeZoneControl)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  nextPosition);
                             break;
                         case "GridSettings":
-                            ((GridSettings)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  rightpos);
+                            ((GridSettings)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  nextPosition);
                             break;
                         case "ViewLog":
                             ((ViewLog)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize);
                             break;
                         case "FlashReadWrite":
-                            ((FlashReadWrite)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  rightpos);
+                            ((FlashReadWrite)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  nextPosition);
                             break;
                         case "RENVELINButton":
-                            ((RENVELINButton)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  rightpos);
+                            ((RENVELINButton)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  nextPosition);
                             break;
                         case "RENVELINCustomButton":
-                            ((RENVELINCustomButton)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, rightpos);
+                            ((RENVELINCustomButton)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, nextPosition);
                             break;
                         case "CopyFPVars":
-                            ((CopyFPVars)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  rightpos);
+                            ((CopyFPVars)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize,  nextPosition);
                             break;
                         case "Bootloader":
-                            ((Bootloader)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, rightpos);
+                            ((Bootloader)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, nextPosition);
                             break;
                         case "WiFiBootloader":
-                            ((WiFiBootloader)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, rightpos);
+                            ((WiFiBootloader)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, nextPosition);
                             break;
                         case "RFTest":
-                            ((RFTest)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, rightpos);
+                            ((RFTest)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, nextPosition);
                             break;
                         case "EarthFuse":
-                            ((EarthFuse)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, rightpos);
+                            ((EarthFuse)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, nextPosition);
                             break;
                         case "dependantVar":
-                            ((dependantVar)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, rightpos);
+                            ((dependantVar)myPanels[j].Controls[i]).SizeAndMove(ScaleFactor, ParentSize, nextPosition);
                             break;
 
                     }
-                    rightpos =myPanels[j].Controls[i].Bottom + 5;
+                    nextPosition =myPanels[j].Controls[i].Bottom + 5;
                 }
             }
         }
