@@ -324,8 +324,6 @@ namespace Solar_Installer
             {
             }
 
-            int MaxPages = _common._config.NumPages;
-
             for (int j = 0; j < treeViewMain.Nodes.Count; j++)
             {
                 for (int k = 0; k < treeViewMain.Nodes[j].Nodes.Count; k++)
@@ -470,7 +468,7 @@ namespace Solar_Installer
             myPanels[ID].Top = 0;
             myPanels[ID].Width = panelMain.Width;
             myPanels[ID].Height = panelMain.Height;
-            myPanels[ID].Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
+            myPanels[ID].Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             myPanels[ID].AutoScroll = true;
             panelMain.Controls.Add(myPanels[ID]);
 
@@ -928,8 +926,7 @@ namespace Solar_Installer
 
             if (Size != defaultMainApp.Size)
             {
-                EventArgs ee = new EventArgs();
-                this.MainApp_Resize(this, ee);
+                this.MainApp_Resize(this, new EventArgs());
             }
             _common.mAutoScan = AutoScanMode;
         }
@@ -1040,8 +1037,7 @@ namespace Solar_Installer
 
             toolStripDropDownButton1.Text = TS.Text;
 
-            string tempString = _common._config.getStatusMessage("Information");
-            SettoolStripStatusLabel1Text(tempString);
+            SettoolStripStatusLabel1Text(_common._config.getStatusMessage("Information"));
         }
 
  
@@ -1872,7 +1868,7 @@ namespace Solar_Installer
             if (_common.UnlockFactoryAccess((char)12) == false)
                 return false;
 
-            ReturnType FinalString = _common._monitor.SendReceiveFrame((char)12, (char)0x00, (char)0x03, "RS", dataToSend);
+            _common._monitor.SendReceiveFrame((char)12, (char)0x00, (char)0x03, "RS", dataToSend);
             
 
             _common.LockFactoryAccess((char)12);
