@@ -40,7 +40,7 @@ namespace Solar_Installer
             MonitorDescription = Settings.Default.MonitorDescription;
             CurrentLanguage = Settings.Default.CurrentLanguage;
 
-            _monitor = new Tester3x(new CommPort(Settings.Default.MonitorPort, 19200, System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One), _mainapp);
+            _monitor = new Tester3x(new CommPort(Settings.Default.MonitorPort, Baud.B19200, System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One), _mainapp);
 
             // Any load failure marks the main window as cancelled but does not stop construction.
             if (!_config.Load(CurrentLanguage + "\\" + MonitorType + "_Config"))
@@ -118,7 +118,7 @@ namespace Solar_Installer
         /// </summary>
         public bool has2MPP(int pid)
         {
-            if((pid==4) || (pid==5))
+            if((pid==INVERTER_4KW) || (pid==INVERTER_5KW))
             {
                 return true;
             }
