@@ -97,9 +97,9 @@ namespace Solar_Installer
         /// matches a control's Name replaces that control's text, and the last match wins. The
         /// loops run up to and including NumTranslations.
         /// </summary>
-        public void TranslateComponents(Control.ControlCollection main,int Count)
+        public void TranslateComponents(Control.ControlCollection main,int Depth)
         {
-            if (Count == 4) return;
+            if (Depth == 4) return;
             for (int component = 0; component < main.Count; component++)
             {
                 for (int translation = 0; translation <= _config.NumTranslations; translation++)
@@ -109,7 +109,7 @@ namespace Solar_Installer
                         main[component].Text = _config.Translations[translation].StringValue;
                     }
                 }
-                TranslateComponents(main[component].Controls,Count + 1);
+                TranslateComponents(main[component].Controls,Depth + 1);
             }
         }
 
@@ -556,7 +556,7 @@ namespace Solar_Installer
         {
             String Response = _monitor.ReadVariable("DE", null, '\x0D');
             uint wV = 0;
-            double AmpHrs = 0;
+            double Energy = 0;
             if ((Response == null) || (Response == ""))
             {
                 ShowStatusMessage("ReadFail", 00);
@@ -567,13 +567,13 @@ namespace Solar_Installer
                 wV = UInt32.Parse(Response, System.Globalization.NumberStyles.HexNumber);
                 // The device holds the energy total in hundredths. Example: 0x4D2 is 1234, shown
                 // as "12.34".
-                AmpHrs = (Convert.ToDouble(wV))/100;
+                Energy = (Convert.ToDouble(wV))/100;
             }
             catch (Exception)
             {
             }
 
-            return AmpHrs.ToString("#########0.00");
+            return Energy.ToString("#########0.00");
         }
 
         public string ReadHoursTotal()
@@ -626,18 +626,18 @@ namespace Solar_Installer
         public bool WriteEnergyTotal(string text)
         {
             uint wVal = 0;
-            double mjunk = 0;
+            double hundredths = 0;
             try
             {
                 // The energy total is held in hundredths and rounded half-up before truncation.
                 // Example: "12.345" gives 1234.5, which rounds to 1235. A NaN or negative text
                 // overflows the checked cast and is refused.
-                mjunk = double.Parse(text)*100;
-                if ((mjunk % 1) >= 0.5)
+                hundredths = double.Parse(text)*100;
+                if ((hundredths % 1) >= 0.5)
                 {
-                    mjunk += 1;
+                    hundredths += 1;
                 }
-                wVal = checked((uint)mjunk);
+                wVal = checked((uint)hundredths);
 
             }
             catch (OverflowException)
@@ -1327,33 +1327,33 @@ namespace Solar_Installer
 
             try
             {
-                string[] subbie = str.Split(sep);
-                if (subbie.Length == 4)
+                string[] parts = str.Split(sep);
+                if (parts.Length == 4)
                 {
-                    for (int i = 0; i < subbie.Length; i++)
+                    for (int i = 0; i < parts.Length; i++)
                     {
-                        if (subbie[i].Length > 3)
+                        if (parts[i].Length > 3)
                         {
                             return "";
                         }
-                        int ip_addr = byte.Parse(subbie[i]);
+                        int ip_addr = byte.Parse(parts[i]);
                         ResultStr += String.Format("{0:X2}", ip_addr);
 
                     }
                     return ResultStr;
                 }
 
-                if (subbie.Length == 6)
+                if (parts.Length == 6)
                 {
-                    for (int i = 0; i < subbie.Length; i++)
+                    for (int i = 0; i < parts.Length; i++)
                     {
                         // Each MAC part must be exactly two hex digits.
-                        if (subbie[i].Length != 2)
+                        if (parts[i].Length != 2)
                         {
                             return "";
                         }
-                        int.Parse(subbie[i], System.Globalization.NumberStyles.AllowHexSpecifier);
-                        ResultStr += subbie[i];
+                        int.Parse(parts[i], System.Globalization.NumberStyles.AllowHexSpecifier);
+                        ResultStr += parts[i];
 
                     }
                     return ResultStr;
