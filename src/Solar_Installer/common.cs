@@ -1112,7 +1112,7 @@ namespace Solar_Installer
             }
         }
 
-        // *** ShowAddress Messages ***
+        // *** Status Messages ***
         public void ShowMessage(string Message)
         {
             try
