@@ -259,7 +259,7 @@ namespace Solar_Installer.CustomControls
                 {
                     // uint.Parse throws on a non-numeric reply. The exception is not caught here
                     // and leaves the lights as they were.
-                    Alarms = (uint)uint.Parse(output);
+                    Alarms = uint.Parse(output);
                 }
 
                 if (checkBoxLatched.Checked)
@@ -318,7 +318,7 @@ namespace Solar_Installer.CustomControls
                     }
                     else
                     {
-                        Alarms = (uint)uint.Parse(output2);
+                        Alarms = uint.Parse(output2);
                     }
 
                     if (checkBoxLatched.Checked)
