@@ -255,7 +255,7 @@ namespace Solar_Installer.CustomControls
 		{
 			get
 			{
-				return 268-0;
+				return 268;
 			}
 
 		}
@@ -278,7 +278,7 @@ namespace Solar_Installer.CustomControls
 				_common.ShowStatusMessage("ReadFail", 100);
 				return;
 			}
-			Text_SSID.Text = str.Substring(0,(int)(32));
+			Text_SSID.Text = str.Substring(0,Max_SSID_Length);
 			// Region must be a valid index into the seven region entries. Anything above 6 stops
 			// the read with the SSID already filled in.
 			if (str[32] > 6)
@@ -826,11 +826,11 @@ namespace Solar_Installer.CustomControls
 			ch = char.ToUpper(ch);
 			if (ch >= '0' && ch <= '9')
 			{
-				return (int)(ch-48);
+				return ch-48;
 			}
 			if (ch >= 'A' && ch <= 'F')
 			{
-				return (int)(ch - 65 + 10);
+				return ch - 65 + 10;
 			}
 			return 100;
 		}
@@ -867,7 +867,7 @@ namespace Solar_Installer.CustomControls
 			{
 				ldigit += ('A' - 10);
 			}
-			returnstr += (char)((byte)(ldigit));
+			returnstr += (char)(ldigit);
 			ldigit = hvalue & 0x0f;
 			if (ldigit <= 9)
 			{
@@ -877,7 +877,7 @@ namespace Solar_Installer.CustomControls
 			{
 				ldigit += ('A' - 10);
 			}
-			returnstr += (char)((byte)(ldigit));
+			returnstr += (char)(ldigit);
 
 			return returnstr;
 		}
