@@ -457,9 +457,7 @@ namespace Solar_Installer.CustomControls
 
 		public string ReadSettings()
 		{
-			string str = null;
-			str = _common._monitor.ReadVariable_Raw("NN", "", '\u000C');
-			return str;
+			return _common._monitor.ReadVariable_Raw("NN", "", '\u000C');
 		}
 
 		/// <summary>
