@@ -910,14 +910,14 @@ namespace Solar_Installer.CustomControls
 			}
 		
 			HMACSHA1 code = new HMACSHA1(Phrase_arr);
-			int Eindex = 1;
+			int blockIndex = 1;
 			while (key.Length < 32)
 			{
 				// The block index is written big-endian: 1 becomes 00 00 00 01, then 00 00 00 02.
-				SSID_arr[SSID.Length + 0] = (byte)((Eindex >> 24) & 0xff);
-				SSID_arr[SSID.Length + 1] = (byte)((Eindex >> 16) & 0xff);
-				SSID_arr[SSID.Length + 2] = (byte)((Eindex >> 8) & 0xff);
-				SSID_arr[SSID.Length + 3] = (byte)(Eindex & 0xff);
+				SSID_arr[SSID.Length + 0] = (byte)((blockIndex >> 24) & 0xff);
+				SSID_arr[SSID.Length + 1] = (byte)((blockIndex >> 16) & 0xff);
+				SSID_arr[SSID.Length + 2] = (byte)((blockIndex >> 8) & 0xff);
+				SSID_arr[SSID.Length + 3] = (byte)(blockIndex & 0xff);
 
 				ui = code.ComputeHash(SSID_arr);
 				for (i = 0; i < ui.Length; i++)
@@ -951,7 +951,7 @@ namespace Solar_Installer.CustomControls
 					key += (char)((F[i] & 0xff));
 						
 				}		
-				Eindex ++;
+				blockIndex ++;
 
 			}		
 			code.Clear();
