@@ -317,7 +317,7 @@ namespace Solar_Installer.CustomControls
             comboBoxPort1.Items.AddRange(portList);
 
             // Reset this after the clear
-            comboBoxPort1.Text = Settings.Default.MonitorPort; ;
+            comboBoxPort1.Text = Settings.Default.MonitorPort;
         }
 
         /// <summary>
