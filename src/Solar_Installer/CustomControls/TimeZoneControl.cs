@@ -320,7 +320,7 @@ namespace Solar_Installer.CustomControls
         /// </summary>
         internal static bool mhtom(string mh, ref int m)
         {
-            int mhour=0;
+            int hour=0;
             int minute=0;
 
             string[] token = mh.Split(':');
@@ -332,9 +332,9 @@ namespace Solar_Installer.CustomControls
 
             try
             {
-                mhour = Int32.Parse(token[0]);
+                hour = Int32.Parse(token[0]);
                 minute = Int32.Parse(token[1]);
-                if ((mhour > 24) || (mhour < -24))
+                if ((hour > 24) || (hour < -24))
                 {
                     return false;
                 }
@@ -344,8 +344,8 @@ namespace Solar_Installer.CustomControls
                     return false;
                 }
 
-                if (mhour < 0) m = mhour * 60 - minute;
-                else m = mhour * 60 + minute;
+                if (hour < 0) m = hour * 60 - minute;
+                else m = hour * 60 + minute;
 
                 return true;
             }
