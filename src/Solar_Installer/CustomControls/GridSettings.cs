@@ -168,7 +168,7 @@ namespace Solar_Installer.CustomControls
         {
             int i = 0, numCreated = 0, columnPos = 0;
             int numControls = _common._config.NumGridControls;
-            string varGridType = "";
+            string varUnits = "";
             bool controlIsLocked = false;
 
             SuspendLayout();
@@ -338,20 +338,20 @@ namespace Solar_Installer.CustomControls
                         switch (_common._config.GridControlList[i].VarType)
                         {
                             case "V":
-                                varGridType = "V";
+                                varUnits = "V";
                                 break;
                             case "F":
                             case "F2":
-                                varGridType = "Hz";
+                                varUnits = "Hz";
                                 break;
                             case "T":
-                                varGridType = "ms";
+                                varUnits = "ms";
                                 break;
                             default:
-                                varGridType = "";
+                                varUnits = "";
                                 break;
                         }
-                        GridControls[2, numCreated].Text = varGridType;
+                        GridControls[2, numCreated].Text = varUnits;
                     }
                     this.Controls.Add(GridControls[2, numCreated]);
                     numCreated++;
@@ -499,7 +499,7 @@ namespace Solar_Installer.CustomControls
             int i, j;
             int numDefaultProfileControls = _common._config.NumGridControls;
             string token = "";
-            int varDefaultValue;
+            int varValue;
             string Value;
 
             if (this.Contains(LastChangedByText))
@@ -549,11 +549,11 @@ namespace Solar_Installer.CustomControls
                                 // fix up units if needed
                                 if (Value != null && Value != "----")
                                 {
-                                    varDefaultValue = BaseProtocol.ToInteger(Value);
-                                    if (varDefaultValue < 0)
+                                    varValue = BaseProtocol.ToInteger(Value);
+                                    if (varValue < 0)
                                     {
-                                        varDefaultValue = Math.Abs(varDefaultValue);
-                                        Value = String.Format("{0:F0}", varDefaultValue);
+                                        varValue = Math.Abs(varValue);
+                                        Value = String.Format("{0:F0}", varValue);
                                         if (((TextBox)GridControls[0, i]).ReadOnly)
                                         {
                                             GridControls[2, i].Text = "ms";
@@ -565,7 +565,7 @@ namespace Solar_Installer.CustomControls
                                     }
                                     else
                                     {
-                                        Value = String.Format("{0:F0}", varDefaultValue);
+                                        Value = String.Format("{0:F0}", varValue);
                                         if (((TextBox)GridControls[0, i]).ReadOnly)
                                         {
                                             GridControls[2, i].Text = "s";
