@@ -6,8 +6,8 @@ using System.Windows.Forms;
 namespace Solar_Installer.CustomControls
 {
     /// <summary>
-    /// Four sensor inputs show as separate check boxes and again as list entries; no handler links
-    /// the two, so their states are independent.
+    /// Three sensor inputs show as separate check boxes and again as list entries, beside a fourth
+    /// entry for Fahrenheit display; no handler links the two, so their states are independent.
     /// </summary>
     public class IOBoard : UserControl
     {
