@@ -483,7 +483,7 @@ namespace Solar_Installer.CustomControls
                             dev_ret = WriteFlash_2(k, data, address);
                             if (dev_ret == null)
                                 j--;
-                            else if (dev_ret.ReturnCode == 4)
+                            else if (dev_ret.ReturnCode == BaseProtocol.error_variable_write_failed)
                                 j--;
                             else
                                 break;
@@ -545,7 +545,7 @@ namespace Solar_Installer.CustomControls
 
         public void ExitBootloaderMode(char address)
         {
-            _common._monitor.SendReceiveFrame(address, (char)0, (char)0xE2, "{X", null);
+            _common._monitor.SendReceiveFrame(address, (char)0, BaseProtocol.data_type_bootloader_end, "{X", null);
         }
 
 
@@ -557,7 +557,7 @@ namespace Solar_Installer.CustomControls
         {
             try
             {
-                string data = _common._monitor.SendReceiveFrame(address, (char)0, (char)0xE1, "{I", null).Data;
+                string data = _common._monitor.SendReceiveFrame(address, (char)0, BaseProtocol.data_type_bootloader_start, "{I", null).Data;
                 return data.Substring(2);
             }
             catch (Exception)
@@ -574,7 +574,7 @@ namespace Solar_Installer.CustomControls
         {
             try
             {
-                Norsarix.DeviceAccess.ReturnType dev_ret = _common._monitor.SendReceiveFrame(address, (char)0, (char)0xE3, "{E", null);
+                Norsarix.DeviceAccess.ReturnType dev_ret = _common._monitor.SendReceiveFrame(address, (char)0, BaseProtocol.data_type_bootloader_erase, "{E", null);
 
                 if (dev_ret != null)
                 {
@@ -608,7 +608,7 @@ namespace Solar_Installer.CustomControls
             data += (char)((page_addr >> 8) & 0xff);
             data += (char)((page_addr >> 0) & 0xff);
             data += page_data;
-            return _common._monitor.SendReceiveFrame(address, (char)0, (char)0xE0, "{W", data);
+            return _common._monitor.SendReceiveFrame(address, (char)0, BaseProtocol.data_type_bootloader_data, "{W", data);
         }
 
         // Clear the status messages on the panel

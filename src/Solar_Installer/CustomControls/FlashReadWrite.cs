@@ -329,7 +329,7 @@ namespace Solar_Installer.CustomControls
             // characters in all.
             WriteFlashCommand += frameData;
 
-            Norsarix.DeviceAccess.ReturnType ret = _common._monitor.SendReceiveFrame('\x0c', '\x00', '\x03',
+            Norsarix.DeviceAccess.ReturnType ret = _common._monitor.SendReceiveFrame('\x0c', '\x00', Norsarix.DeviceAccess.BaseProtocol.data_type_write_var,
                 "FW", WriteFlashCommand);
 
             // Only a missing reply or missing reply data counts as failure; the content of the

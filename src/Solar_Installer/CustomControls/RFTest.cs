@@ -496,7 +496,7 @@ namespace Solar_Installer.CustomControls
             // While no response assume serial port response error, retry 3 times
             for (tries = 0; (tries < 3) && (resultCode == "TIMEOUT"); tries++)
             {
-                returnValue = _common._monitor.SendReceiveFrame((char)0xC, (char)0, (char)1, "rt", data);
+                returnValue = _common._monitor.SendReceiveFrame((char)0xC, (char)0, Norsarix.DeviceAccess.BaseProtocol.data_type_read_var, "rt", data);
                 if ((returnValue == null) || (returnValue.Data == null))
                 {
                     // Reached when Data is null as well as when returnValue is null.

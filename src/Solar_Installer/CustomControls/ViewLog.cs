@@ -519,7 +519,7 @@ namespace Solar_Installer.CustomControls
 			{
 				// Error code 7 ends the log at once without the retry. Any other null reply gets
 				// one retry after 100 ms.
-				if (_common._monitor.LastErrorCode == 7) { return false; }
+				if (_common._monitor.LastErrorCode == BaseProtocol.error_variable_end_of_log) { return false; }
 				Thread.Sleep(100);
 				Data = _common._monitor.ReadVariable("LB", LogFileHexStr(), '\u000C'); //retry
 				if (Data == null) { return false; }
@@ -590,7 +590,7 @@ namespace Solar_Installer.CustomControls
 			string Data = _common._monitor.ReadVariable("LB", LogFileHexStr(), '\u000C');
 			if (Data == null)
 			{
-				if (_common._monitor.LastErrorCode == 7) { return false; }
+				if (_common._monitor.LastErrorCode == BaseProtocol.error_variable_end_of_log) { return false; }
 				Thread.Sleep(100);
 				Data = _common._monitor.ReadVariable("LB", LogFileHexStr(), '\u000C'); //retry
 				if (Data == null) { return false; }
@@ -644,7 +644,7 @@ namespace Solar_Installer.CustomControls
 			string Data = _common._monitor.ReadVariable("LB", LogFileHexStr(), '\u000C');
 			if (Data == null)
 			{
-				if (_common._monitor.LastErrorCode == 7) { return false; }
+				if (_common._monitor.LastErrorCode == BaseProtocol.error_variable_end_of_log) { return false; }
 				Thread.Sleep(100);
 				Data = _common._monitor.ReadVariable("LB", LogFileHexStr(), '\u000C'); //retry
 				if (Data == null) { return false; }

@@ -624,7 +624,7 @@ namespace Solar_Installer.CustomControls
                 // fourth ends the whole send with false and skips the outer retries.
                 for (int i = 0; i < 4; i++)
                 {
-                    ret = _common._monitor.SendReceiveFrame('\x0C', '\x00', '\x01', "{W", tmp);
+                    ret = _common._monitor.SendReceiveFrame('\x0C', '\x00', BaseProtocol.data_type_read_var, "{W", tmp);
 
                     if ((ret != null) && (ret.Data != null))
                     {
