@@ -192,13 +192,13 @@ namespace Solar_Installer.CustomControls
         private string CalculateFileMD5(string filename)
         {
             long len;
-            byte[] s = null;
+            byte[] checkbytes = null;
             System.IO.FileStream fs = new System.IO.FileStream(filename, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 
             //Find CHECKSUM section
             while (fs.Position < fs.Length)
             {
-                len = (long)fs.Position;
+                len = fs.Position;
                 if ((fs.ReadByte() == '[') &&
                    (fs.ReadByte() == 'C') &&
                    (fs.ReadByte() == 'H') &&
@@ -210,25 +210,25 @@ namespace Solar_Installer.CustomControls
                    (fs.ReadByte() == 'M') &&
                    (fs.ReadByte() == ']'))
                 {
-                    s = new byte[len];
+                    checkbytes = new byte[len];
                     fs.Position = 0;
-                    fs.Read(s, 0, (int)len);
+                    fs.Read(checkbytes, 0, (int)len);
                     break;
                 }
             }
             fs.Close();
 
-            if (s == null)
+            if (checkbytes == null)
                 return null;
 
             System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
-            byte[] dd = md5.ComputeHash(s);
+            byte[] digest = md5.ComputeHash(checkbytes);
 
             string Hash = "";
 
-            for (int i = 0; i < dd.Length; i++)
+            for (int i = 0; i < digest.Length; i++)
             {
-                Hash = Hash + dd[i].ToString("X2");
+                Hash = Hash + digest[i].ToString("X2");
             }
             return Hash;
         }
@@ -364,10 +364,10 @@ namespace Solar_Installer.CustomControls
              string flash;
              string data;
              Norsarix.DeviceAccess.ReturnType dev_ret;
-            uint pid, serial_number;
+            uint pid, sig_id;
             uint current_software_version;
 
-            int k, len;
+            int page_addr, page;
  
                 HexFileAccess.HexFile hexfile = new HexFileAccess.HexFile();
 
@@ -393,7 +393,7 @@ namespace Solar_Installer.CustomControls
 
 
                 pid = data[0];
-                serial_number = ((uint)data[1] << 8 | data[2]);
+                sig_id = ((uint)data[1] << 8 | data[2]);
                 page_size = data[3];
                 current_software_version = data[4];
                 if (data.Length >= 10) // Does it return a Hash included too?
@@ -403,7 +403,7 @@ namespace Solar_Installer.CustomControls
                 }
 
                 label_Product.Text = pid.ToString();
-                label_SigID.Text = serial_number.ToString();
+                label_SigID.Text = sig_id.ToString();
                 label_FirmwareVersion.Text = current_software_version.ToString();
 
 
@@ -422,7 +422,7 @@ namespace Solar_Installer.CustomControls
 
                     retry_count = 3;
                     erase_all = true;
-                    len = 0;
+                    page = 0;
 
 
                     while (retry_count != 0)
@@ -449,24 +449,24 @@ namespace Solar_Installer.CustomControls
                             //
                             // Start at the first page
                             //
-                            len = 0;
+                            page = 0;
 
                         }
 
                         //
                         // Check if we up to the end of the file
                         //
-                        k = len * page_size;
+                        page_addr = page * page_size;
 
-                        if (k >= flash.Length)
+                        if (page_addr >= flash.Length)
                             break;
 
-                        if (k + page_size > flash.Length)
+                        if (page_addr + page_size > flash.Length)
                             // just get the remaining bytes
-                            data = flash.Substring(k);
+                            data = flash.Substring(page_addr);
                         else
                             // Get one page of data
-                            data = flash.Substring(k, page_size);
+                            data = flash.Substring(page_addr, page_size);
 
 
                         if (data == null)
@@ -480,7 +480,7 @@ namespace Solar_Installer.CustomControls
                         int j = 3;
                         while (j != 0)
                         {
-                            dev_ret = WriteFlash_2(k, data, address);
+                            dev_ret = WriteFlash_2(page_addr, data, address);
                             if (dev_ret == null)
                                 j--;
                             else if (dev_ret.ReturnCode == BaseProtocol.error_variable_write_failed)
@@ -493,13 +493,13 @@ namespace Solar_Installer.CustomControls
                         {
                             if (j == 0)
                             {
-                                AppendPermanentStatusMessage("Page " + len.ToString() + " - Failed\r");
+                                AppendPermanentStatusMessage("Page " + page.ToString() + " - Failed\r");
                                 return false;
                             }
                             else
                             {
-                                AppendTemporaryStatusMessage("Page " + len.ToString() + " - Success\r");
-                                len++;
+                                AppendTemporaryStatusMessage("Page " + page.ToString() + " - Success\r");
+                                page++;
                             }
                         }
 
