@@ -132,7 +132,6 @@ namespace Solar_Installer.CustomControls
         {
             Left = _control.X;
             Top = _control.Y;
-            bool AutoScanning = _common.mAutoScan;
 
             // Write stays disabled until a file is loaded, and Save stays disabled until a read
             // succeeds.
@@ -175,7 +174,7 @@ namespace Solar_Installer.CustomControls
         {
             bool ret = false;
             int n = 0, l = 0;
-            int OnePercent = -1;
+            int lastPercentage = -1;
             // The initial capacity is only a hint; a full read is 6150 frames of 88 characters,
             // 541,200 characters, which the builder grows to hold.
             StringBuilder sb = new StringBuilder("", 2048 * 512);
@@ -209,10 +208,10 @@ namespace Solar_Installer.CustomControls
                 // last frame reports 99%; the caller prints "100%" itself on success. For example,
                 // 6149 * 100 / 6150 = 99.
                 int percentage = (n * 100) / FRAMES_IN_FLASH;
-                if (percentage != OnePercent)
+                if (percentage != lastPercentage)
                 {
                     AppendTemporaryFlashMessage(percentage + "%");
-                    OnePercent = percentage;
+                    lastPercentage = percentage;
                 }
             }
 
@@ -234,13 +233,13 @@ namespace Solar_Installer.CustomControls
 
         private bool ReadFlashFrame(ref string frameData, int frameAddress)
         {
-            string WriteFlashCommand = "";
+            string ReadFlashCommand = "";
 
             // The frame address is sent as two characters, high byte first, so only addresses 0 to
             // 65535 can be expressed; 6150 fits. For example, frame 300 is sent as 0x01, 0x2C.
-            WriteFlashCommand += (char) ((frameAddress >> 8) & 0xFF);
-            WriteFlashCommand += (char) ((frameAddress) & 0xFF);
-            frameData = _common._monitor.ReadVariable_Raw("FR", WriteFlashCommand, '\x0c');
+            ReadFlashCommand += (char) ((frameAddress >> 8) & 0xFF);
+            ReadFlashCommand += (char) ((frameAddress) & 0xFF);
+            frameData = _common._monitor.ReadVariable_Raw("FR", ReadFlashCommand, '\x0c');
 
             // Any reply that is not exactly one 88-character frame counts as a failed attempt, so
             // the caller will retry it.
@@ -274,17 +273,17 @@ namespace Solar_Installer.CustomControls
         private bool WriteFlashAll()
         {
             bool ret = false;
-            int pageCount, writeCounter;
-            int FlashSize = 0;
-            int OnePercent = -1;
+            int frameNumber, writeCounter;
+            int percentage = 0;
+            int lastPercentage = -1;
 
             ClearFlashMessages();
             AppendPermanentFlashMessage("Writing to flash: ");
-            for (pageCount = 0; pageCount < FRAMES_IN_FLASH; pageCount++)
+            for (frameNumber = 0; frameNumber < FRAMES_IN_FLASH; frameNumber++)
             {
                 // A missing file, or one too short to supply all 6150 full frames, stops the
                 // write. Frames before that point have already been written to the controller.
-                if (WriteData == null || (pageCount + 1) * FLASH_FRAME_SIZE > WriteData.Length)
+                if (WriteData == null || (frameNumber + 1) * FLASH_FRAME_SIZE > WriteData.Length)
                 {
                     ret = false;
                     break;
@@ -292,11 +291,11 @@ namespace Solar_Installer.CustomControls
 
                 // Frame n of the file is characters n*88 through n*88+87, the same layout the read
                 // loop produces by appending frames in order.
-                string singleFrameWrite = WriteData.Substring(pageCount * FLASH_FRAME_SIZE, FLASH_FRAME_SIZE);
+                string singleFrameWrite = WriteData.Substring(frameNumber * FLASH_FRAME_SIZE, FLASH_FRAME_SIZE);
                 ret = false;
                 for (writeCounter = 0; writeCounter < 3; writeCounter++)
                 {
-                    if (WriteFlashFrame(singleFrameWrite, pageCount))
+                    if (WriteFlashFrame(singleFrameWrite, frameNumber))
                     {
                         ret = true;
                         break;
@@ -308,11 +307,11 @@ namespace Solar_Installer.CustomControls
                     break;
                 }
 
-                FlashSize = (pageCount * 100) / FRAMES_IN_FLASH;
-                if (FlashSize != OnePercent)
+                percentage = (frameNumber * 100) / FRAMES_IN_FLASH;
+                if (percentage != lastPercentage)
                 {
-                    AppendTemporaryFlashMessage(FlashSize + "%");
-                    OnePercent = FlashSize;
+                    AppendTemporaryFlashMessage(percentage + "%");
+                    lastPercentage = percentage;
                 }
             }
 
