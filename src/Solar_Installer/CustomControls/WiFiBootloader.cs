@@ -564,20 +564,17 @@ namespace Solar_Installer.CustomControls
 
         private char kermitToChar(uint i)
         {
-            char kermitChar = (char)(i + 32);
-            return kermitChar;
+            return (char)(i + 32);
         }
 
         private uint kermitUnChar(char c)
         {
-            uint kermitNum = (uint)(c - 32);
-            return kermitNum;
+            return (uint)(c - 32);
         }
 
         private char kermitCtl(uint i)
         {
-            char kermitChar = (char)(i ^ 0x40);
-            return kermitChar;
+            return (char)(i ^ 0x40);
         }
 
 
@@ -588,28 +585,28 @@ namespace Solar_Installer.CustomControls
             // valid 'Y'.
             for (int attempts = 0; attempts < 3; attempts++)
             {
-                String tmp = "";
+                String packet = "";
                 ReturnType ret = null;
 
-                tmp += (Char)0x01;
+                packet += (Char)0x01;
                 // The length counts the sequence, type and check characters after the length field
                 // itself, which is data plus 3. The printable encoding keeps this at most 94, so
                 // data over 91 characters cannot be framed.
-                tmp += this.kermitToChar((uint)(data.Length + 3));
+                packet += this.kermitToChar((uint)(data.Length + 3));
                 // The sequence number wraps modulo 64 on the wire, while the caller's counter
                 // keeps rising without bound.
-                tmp += this.kermitToChar(packetNumber % 64);
-                tmp += type;
+                packet += this.kermitToChar(packetNumber % 64);
+                packet += type;
 
-                tmp += data;
+                packet += data;
 
                 char checkSum = (char)0;
                 // The sum starts after the 0x01 mark and covers length, sequence, type and data.
                 // Only the low eight bits count, because the check value below masks with 0xC0 and
                 // 0x3F.
-                for (int i = 1; i < tmp.Length; i++)
+                for (int i = 1; i < packet.Length; i++)
                 {
-                    checkSum += tmp[i];
+                    checkSum += packet[i];
                 }
 
                 uint check = checkSum;
@@ -617,14 +614,14 @@ namespace Solar_Installer.CustomControls
                 // Example: sum 0x1C5 gives low byte 0xC5, plus 3 is 0xC8, masked to 0x08, sent as
                 // '('.
                 check = (check + ((check & 0xC0) >> 6)) & 0x3F;
-                tmp += this.kermitToChar(check);
-                tmp += (Char)0x0d;
+                packet += this.kermitToChar(check);
+                packet += (Char)0x0d;
 
                 // Each attempt allows up to 4 frame exchanges. A null reply or null Data after the
                 // fourth ends the whole send with false and skips the outer retries.
                 for (int i = 0; i < 4; i++)
                 {
-                    ret = _common._monitor.SendReceiveFrame('\x0C', '\x00', BaseProtocol.data_type_read_var, "{W", tmp);
+                    ret = _common._monitor.SendReceiveFrame('\x0C', '\x00', BaseProtocol.data_type_read_var, "{W", packet);
 
                     if ((ret != null) && (ret.Data != null))
                     {
@@ -649,7 +646,7 @@ namespace Solar_Installer.CustomControls
                     checkSum = (char)0;
                     for (int i = 0; i < (receivedString.Length - 1); i++)
                     {
-                        checkSum += (Char)receivedString[i];
+                        checkSum += receivedString[i];
                     }
 
                     check = checkSum;
@@ -683,9 +680,9 @@ namespace Solar_Installer.CustomControls
             kermitDataStr += this.kermitToChar(0);	//	0 = Default padding
             kermitDataStr += this.kermitCtl(0);	//	0 = Default padding character = NUL (ctrl-@)
             kermitDataStr += this.kermitToChar(13);	//	13 = Default eol character expected for file	EOL
-            kermitDataStr += (Char)'#';				//	'#' / '&'	=	Personally, I Prefer '#'	QCTL
-            kermitDataStr += (Char)'N';				//	'N' = No 8 bit data / '1' / '9'	QBIN
-            kermitDataStr += (Char)'1';				//	'1' = 1 character checksum / '2' / '3'	CHKT
+            kermitDataStr += '#';				//	'#' / '&'	=	Personally, I Prefer '#'	QCTL
+            kermitDataStr += 'N';				//	'N' = No 8 bit data / '1' / '9'	QBIN
+            kermitDataStr += '1';				//	'1' = 1 character checksum / '2' / '3'	CHKT
             kermitDataStr += this.kermitToChar(0);	//	0 = Space for future expansion / Control private protocols
             kermitDataStr += this.kermitToChar(0);	//	0 = Window Size.  This must be 0. <= SMX doesn't support Kermit sliding windows	Capabilities field
 
@@ -694,11 +691,7 @@ namespace Solar_Installer.CustomControls
 
         private Boolean sendKermitHeaderPacket(String fileName, ref uint packetNumber)
         {
-            string kermitDataStr = "";
-
-            kermitDataStr += fileName;
-
-            return this.sendKermitPacket('F', kermitDataStr, ref packetNumber);
+            return this.sendKermitPacket('F', fileName, ref packetNumber);
         }
 
         private Boolean sendKermitDataPacket(string kermitData, ref uint packetNumber)
