@@ -489,7 +489,7 @@ namespace Solar_Installer.CustomControls
         private resStruct writeToSerialPort(string data)
         {
             const string OK = "OK";
-            Norsarix.DeviceAccess.ReturnType returnValue = new Norsarix.DeviceAccess.ReturnType();
+            Norsarix.DeviceAccess.ReturnType returnValue = null;
             string resultCode = "TIMEOUT";
             int tries;
 

@@ -167,7 +167,7 @@ namespace Solar_Installer.CustomControls
         /// </summary>
         private int ConvertToG(Char c)
         {
-            int b = (int)c;
+            int b = c;
             // Characters above 0x7F are taken as signed bytes, so 0xFF becomes -1 and 0x80 becomes
             // -128; values from 0 to 0x7F pass through unchanged.
             if (b > 0x7f) b = b - 256;

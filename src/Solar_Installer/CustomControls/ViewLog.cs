@@ -528,11 +528,9 @@ namespace Solar_Installer.CustomControls
 			record.Events = "";
 			try
 			{
-				uint ul = 0;
 				// The first 8 hex chars are seconds since 2000-01-01. For example "00000E10" is
 				// 3600 seconds, giving 2000-01-01 01:00 before the local-time conversion.
-				ul = uint.Parse(Data.Substring(0, 8), NumberStyles.HexNumber);
-				double dDate = ul;
+				double dDate = uint.Parse(Data.Substring(0, 8), NumberStyles.HexNumber);
 				DateTime dTime = new DateTime(2000, 1, 1);
 				dTime = dTime.AddSeconds(dDate).ToLocalTime();
 				record.Date = dTime.ToString();
