@@ -601,9 +601,7 @@ namespace Norsarix.DeviceAccess
             
             try
             {
-                uint value1;
-                value1 = uint.Parse(value, NumberStyles.HexNumber);
-                return (value1);
+                return uint.Parse(value, NumberStyles.HexNumber);
             }
             catch (Exception)
             {
@@ -623,8 +621,7 @@ namespace Norsarix.DeviceAccess
                 // For example "3F800000" gives 1.0. ft8h is the inverse.
                 uint value1 = uint.Parse(value, NumberStyles.HexNumber);
                 byte[] bytes = BitConverter.GetBytes(value1);
-                float value2 = BitConverter.ToSingle(bytes, 0);
-                return (value2);
+                return BitConverter.ToSingle(bytes, 0);
             }
             catch (Exception)
             {
@@ -674,8 +671,7 @@ namespace Norsarix.DeviceAccess
             }
             // Reads the hex without sign handling. For example "FFFE" gives 65534, and text that
             // is not hex throws.
-            int value1 = Int32.Parse(value, NumberStyles.HexNumber);
-            return (value1);
+            return Int32.Parse(value, NumberStyles.HexNumber);
         }
 
         public static double Divide1(string value)
